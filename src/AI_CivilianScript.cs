@@ -132,3 +132,9 @@ public class AI_CivilianScript : MonoBehaviour {
 
 
 }
+
+public enum cType
+{
+	None,
+	Idle,
+}

@@ -367,3 +367,20 @@ public class AICreatePoints
 
 	public GameObject obj_AiMoveToPoint;
 }
+
+public enum e_AI_TYPE
+{
+	AI_Normal,
+	AI_Drone,
+	AI_Patrol,
+	AI_Truck,
+	AI_Jeep_Normal,
+	AI_Jeep_WithPlayerShoot,
+	AI_RobotBoss,
+	AI_Helicopter,
+	AI_HelicopterBoss,
+	AI_HumanBoss,
+	AI_BodyGuard,
+	AI_Jeep_Train,
+	AI_Civilians,
+}

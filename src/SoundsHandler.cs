@@ -12,6 +12,7 @@ public enum eBGSoundSource
     VehcilSimulator,
     HUDBikeSelection,
     CarSelection,
+    Selection,
     NOSound
 }
 
@@ -28,6 +29,7 @@ public enum eEffectSoundSource
     Running,
     Drone,
     ComputerHack,
+    DroneBlast,
 }
 
 /// <summary>
@@ -104,7 +106,7 @@ public class SoundsHandler : MonoBehaviour
             return;
         }
         mState = mSource;
-        // Casting NOSound here indexes past the six music entries unless the array holds a seventh
+        // Casting NOSound here indexes past the seven music entries unless the array holds an eighth
         // clip.
         _BGSoundsource.clip = _BGSounds[(int)mSource];
 
@@ -203,6 +205,13 @@ public class SoundsHandler : MonoBehaviour
 
                 PlayDroneMovement();
                 break;
+
+            case eEffectSoundSource.DroneBlast:
+                if (StaticVariables.mPopUpState != ePOPUP_STATE.InGame)
+                    return;
+
+                PlayDroneBlastMovement();
+                break;
         }
     }
 
@@ -251,7 +260,7 @@ public class SoundsHandler : MonoBehaviour
 
     private void PlayDroneBlastMovement()
     {
-        _EffectsSoundssource.PlayOneShot(_DroneMovement);
+        _EffectsSoundssource.PlayOneShot(_DroneBlast);
     }
 
     /// <summary>

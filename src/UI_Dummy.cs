@@ -115,3 +115,10 @@ public class UI_Dummy : MonoBehaviour {
 		AiCharacters [AiSpawnNo - 1].gameObject.GetComponent<AI_ActionsScript> ().TriggerPress ();
 	}
 }
+
+public enum MenuState
+{
+	None,
+	MenuScreen,
+	HudScreen,
+}
