@@ -9,6 +9,11 @@ using Xunit;
 /// </summary>
 public class EnemyTests
 {
+	public EnemyTests()
+	{
+		PlayerPrefs.DeleteAll();
+	}
+
 	static LevelScene s;
 	static GameObject Fx, Bullet;
 
@@ -18,17 +23,10 @@ public class EnemyTests
 	/// </summary>
 	static AICreatePoints Level(e_AI_TYPE type = e_AI_TYPE.AI_Normal, int level = 1, params Vector3[] path)
 	{
-		EngineHost.SceneName = "Level";
 		s = LevelScene.Build(1, eLEVEL_GUN_STATE.Assault, 2);
 		StaticVariables.i_Assault_BulletDamage = 50;
-		Fx = EngineHost.CreatePrefab("Fx");
-		Fx.AddComponent<ParticleSystem>();
-		Bullet = EngineHost.CreatePrefab("Bullet");
-		Bullet.AddComponent<Rigidbody>();
-		Bullet.AddComponent<AI_bulletScript>();
-		AI_BehaviuorScript soldier = s.Manager.normalAI_Prefab.GetComponent<AI_BehaviuorScript>();
-		soldier.BulletPrefab = Bullet;
-		soldier._bulletShot = Fx;
+		Fx = s.Fx;
+		Bullet = s.Bullet;
 		AICreatePoints p = s.Level.levelPtData[0].obj_enemyPoints[0];
 		p.m_AI_Type = type;
 		p.i_AILevel = level;
@@ -176,20 +174,9 @@ public class EnemyTests
 	public void DroneFliesInFiresPairsAndDies()
 	{
 		AICreatePoints p = Level(e_AI_TYPE.AI_Drone);
-		GameObject go = Root("Drone");
-		go.AddComponent<Rigidbody>();
-		DroneScript d = Add<DroneScript>(go);
-		d.MyPathCurve = new AnimationCurve[] { new AnimationCurve(), new AnimationCurve() };
-		d.mfSpeedVal = 1f;
-		d.mfDelayForShoot = 0.1f;
-		d.mpart_droneOnFire = go.AddComponent<ParticleSystem>();
-		foreach (GameObject part in d.DroneParts)
-		{
-			part.AddComponent<Rigidbody>();
-		}
-		s.Manager.DroneAI_Prefab = go;
+		s.Manager.DroneAI_Prefab = LevelScene.Drone(Bullet, Fx);
 		LevelScene.Begin();
-		d = First<DroneScript>();
+		DroneScript d = First<DroneScript>();
 		int most = 0;
 		for (int frame = 0; frame < 200; frame++)
 		{

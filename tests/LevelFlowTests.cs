@@ -4,6 +4,11 @@ using Xunit;
 
 public class LevelFlowTests
 {
+	public LevelFlowTests()
+	{
+		PlayerPrefs.DeleteAll();
+	}
+
 	[Theory]
 	[InlineData(7, eLEVEL_GUN_STATE.Assault, 1)]
 	[InlineData(12, eLEVEL_GUN_STATE.Stealth, 2)]

@@ -4,6 +4,11 @@ using Xunit;
 
 public class PlayerTests
 {
+	public PlayerTests()
+	{
+		PlayerPrefs.DeleteAll();
+	}
+
 	static GameObject Marker(string name, float z)
 	{
 		return LevelScene.Go("Stealth_Move_" + name, null, new Vector3(0, 0, z));

@@ -9,9 +9,9 @@ using UnityEngine.UI;
 /// A level scene built in code as the editor lays it out: the managers, the HUD with its result
 /// pages and pop-ups, the main camera, the player and enemy prefabs, and the roots of the levels of
 /// the selected level's scene. The selected level gets one character point per entry of waves;
-/// waves[p] is how many waves point p sends, one soldier each. Build clears the scene and the
-/// prefs first; every Start waits for the first EngineHost.Step, so a test can still change the
-/// level (Level, Manager, the prefabs) before it begins.
+/// waves[p] is how many waves point p sends, one soldier each. Build clears the scene first; every
+/// Start waits for the first EngineHost.Step, so the caller can still change the level (Level,
+/// Manager, the prefabs) before it begins.
 /// </summary>
 public class LevelScene
 {
@@ -23,11 +23,12 @@ public class LevelScene
 	public StarRewardsManager Stars;
 	public SoundsHandler Sounds;
 	public TrainMovement_Script Train;
+	public GameObject Fx;
+	public GameObject Bullet;
 
 	public static LevelScene Build(int level, eLEVEL_GUN_STATE mode, params int[] waves)
 	{
 		EngineHost.Clear();
-		PlayerPrefs.DeleteAll();
 		StaticVariables.iSelectedLevel = level;
 		StaticVariables.mGunSelectedState = mode;
 		StaticVariables.mPopUpState = ePOPUP_STATE.None;
@@ -62,7 +63,12 @@ public class LevelScene
 		manager.SetActive(false);
 		s.Manager = manager.AddComponent<LevelManager>();
 		s.Manager.player_Prefab = new GameObject[] { Player("AssaultPlayer", eLEVEL_GUN_STATE.Assault), Player("StealthPlayer", eLEVEL_GUN_STATE.Stealth), Player("RPGPlayer", eLEVEL_GUN_STATE.RPG), Player("SniperPlayer", eLEVEL_GUN_STATE.Sniper) };
-		s.Manager.normalAI_Prefab = Soldier();
+		s.Fx = EngineHost.CreatePrefab("Fx");
+		s.Fx.AddComponent<ParticleSystem>();
+		s.Bullet = EngineHost.CreatePrefab("Bullet");
+		s.Bullet.AddComponent<Rigidbody>();
+		s.Bullet.AddComponent<AI_bulletScript>();
+		s.Manager.normalAI_Prefab = Soldier(s.Bullet, s.Fx);
 		s.Manager.StealthAI_Prefab = Guard();
 
 		List<int> scene = new List<List<int>> { StaticVariables._iTheme1Scene1, StaticVariables._iTheme1Scene2, StaticVariables._iTheme1Scene3, StaticVariables._iTrain, StaticVariables._iTheme2Scene1, StaticVariables._iTheme3Scene1 }.Find(l => l.Contains(level));
@@ -84,6 +90,8 @@ public class LevelScene
 			pt.obj_CharacterShootPoint = Go("ShootPoint" + p, root, new Vector3(1, 0, 10 * p + 2));
 			pt.scr_Cover = Editor<CoverScript>("Cover" + p, root);
 			pt.scr_Cover.f_CoverMaxHealth = 100f;
+			pt.scr_Cover.obj_CoverNormal.AddComponent<MeshRenderer>();
+			pt.scr_Cover.obj_CoverHit.AddComponent<MeshRenderer>();
 			pt.scr_Cover.gameObject.SetActive(true);
 			pt.mi_TotalDifferentAIInterval = waves[p];
 			pt.obj_enemyPoints = new AICreatePoints[waves[p]];
@@ -248,9 +256,9 @@ public class LevelScene
 	}
 
 	/// <summary>
-	/// The soldier prefab that AI_Normal points spawn.
+	/// The soldier prefab that AI_Normal points spawn, firing that bullet with that shot effect.
 	/// </summary>
-	public static GameObject Soldier()
+	public static GameObject Soldier(GameObject bullet, GameObject fx)
 	{
 		GameObject go = EngineHost.CreatePrefab("AI_Soldier");
 		go.tag = "AI";
@@ -260,6 +268,34 @@ public class LevelScene
 		AI_BehaviuorScript ai = Fill(go.AddComponent<AI_BehaviuorScript>());
 		ai._bodyParts.AddComponent<SkinnedMeshRenderer>();
 		ai._BodyMaterial = new Material[] { new Material() };
+		ai.BulletPrefab = bullet;
+		ai._bulletShot = fx;
+		return go;
+	}
+
+	/// <summary>
+	/// The drone prefab that AI_Drone points spawn: two gun points, its parts loose on a blast.
+	/// </summary>
+	public static GameObject Drone(GameObject bullet, GameObject fx)
+	{
+		GameObject go = EngineHost.CreatePrefab("AI_Drone");
+		go.tag = "AI";
+		go.AddComponent<Animator>();
+		go.AddComponent<Rigidbody>();
+		DroneScript d = Fill(go.AddComponent<DroneScript>());
+		d._goBulletPrefab = bullet;
+		d._bulletShot = fx;
+		d._DroneExplossion = fx;
+		d.GunPoint = new Transform[] { Go("Gun1", go).transform, Go("Gun2", go).transform };
+		d.pmfBulletSpeed = 10f;
+		d.MyPathCurve = new AnimationCurve[] { new AnimationCurve(), new AnimationCurve() };
+		d.mfSpeedVal = 1f;
+		d.mfDelayForShoot = 0.1f;
+		d.mpart_droneOnFire = go.AddComponent<ParticleSystem>();
+		foreach (GameObject part in d.DroneParts)
+		{
+			part.AddComponent<Rigidbody>();
+		}
 		return go;
 	}
 
