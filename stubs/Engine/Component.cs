@@ -111,11 +111,20 @@ namespace UnityEngine
 
 		internal Coroutine(IEnumerator routine) { this.routine = routine; }
 
-		/// <summary>One step: yield null waits a frame, WaitForSeconds until Time.time has moved on that far.</summary>
+		/// <summary>One step: yield null waits a frame, WaitForSeconds until Time.time has moved on that far; an exception is logged and ends the coroutine.</summary>
 		internal void Advance()
 		{
 			lastFrame = EngineHost.frame;
-			if (!routine.MoveNext())
+			bool more = false;
+			try
+			{
+				more = routine.MoveNext();
+			}
+			catch (Exception e)
+			{
+				Debug.LogError(e);
+			}
+			if (!more)
 			{
 				done = true;
 				return;

@@ -318,7 +318,7 @@ namespace UnityEngine
 			return m == null || m.GetParameters().Length != 0 ? null : Call(mb, m, null);
 		}
 
-		/// <summary>Calls the method; an exception it throws comes out as itself.</summary>
+		/// <summary>Calls the method; an exception it throws is logged and the frame goes on, as in Unity.</summary>
 		internal static object Call(object target, MethodInfo m, object[] args)
 		{
 			try
@@ -327,7 +327,7 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
-				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+				Debug.LogError(e.InnerException);
 				return null;
 			}
 		}
