@@ -260,8 +260,7 @@ public class LevelScene
 	/// </summary>
 	public static GameObject Soldier(GameObject bullet, GameObject fx)
 	{
-		GameObject go = EngineHost.CreatePrefab("AI_Soldier");
-		go.tag = "AI";
+		GameObject go = Enemy("AI_Soldier");
 		go.AddComponent<NavMeshAgent>();
 		go.AddComponent<Animator>();
 		go.AddComponent<IKHandler>();
@@ -274,20 +273,38 @@ public class LevelScene
 	}
 
 	/// <summary>
-	/// The drone prefab that AI_Drone points spawn: two gun points, its parts loose on a blast.
+	/// An enemy prefab, tagged AI.
+	/// </summary>
+	public static GameObject Enemy(string name)
+	{
+		GameObject go = EngineHost.CreatePrefab(name);
+		go.tag = "AI";
+		return go;
+	}
+
+	/// <summary>
+	/// The enemy script on go with its references filled, two gun points, that bullet and effect.
+	/// </summary>
+	public static T Armed<T>(GameObject go, GameObject bullet, GameObject fx) where T : AI_ActionsScript
+	{
+		T ai = Fill(go.AddComponent<T>());
+		ai._goBulletPrefab = bullet;
+		ai._bulletShot = fx;
+		ai._DroneExplossion = fx;
+		ai.GunPoint = new Transform[] { Go("Gun1", go).transform, Go("Gun2", go).transform };
+		ai.pmfBulletSpeed = 10f;
+		return ai;
+	}
+
+	/// <summary>
+	/// The drone prefab that AI_Drone points spawn: its parts loose on a blast.
 	/// </summary>
 	public static GameObject Drone(GameObject bullet, GameObject fx)
 	{
-		GameObject go = EngineHost.CreatePrefab("AI_Drone");
-		go.tag = "AI";
+		GameObject go = Enemy("AI_Drone");
 		go.AddComponent<Animator>();
 		go.AddComponent<Rigidbody>();
-		DroneScript d = Fill(go.AddComponent<DroneScript>());
-		d._goBulletPrefab = bullet;
-		d._bulletShot = fx;
-		d._DroneExplossion = fx;
-		d.GunPoint = new Transform[] { Go("Gun1", go).transform, Go("Gun2", go).transform };
-		d.pmfBulletSpeed = 10f;
+		DroneScript d = Armed<DroneScript>(go, bullet, fx);
 		d.MyPathCurve = new AnimationCurve[] { new AnimationCurve(), new AnimationCurve() };
 		d.mfSpeedVal = 1f;
 		d.mfDelayForShoot = 0.1f;
@@ -304,8 +321,7 @@ public class LevelScene
 	/// </summary>
 	public static GameObject Guard()
 	{
-		GameObject go = EngineHost.CreatePrefab("AIPatrolling");
-		go.tag = "AI";
+		GameObject go = Enemy("AIPatrolling");
 		go.AddComponent<NavMeshAgent>();
 		go.AddComponent<Animator>();
 		AI_PatrollingScript ai = Fill(go.AddComponent<AI_PatrollingScript>());

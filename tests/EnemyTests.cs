@@ -40,24 +40,14 @@ public class EnemyTests
 
 	static GameObject Root(string name)
 	{
-		GameObject go = EngineHost.CreatePrefab(name);
-		go.tag = "AI";
+		GameObject go = LevelScene.Enemy(name);
 		go.AddComponent<Animator>();
 		return go;
 	}
 
-	/// <summary>
-	/// The enemy script with its references filled, two gun points and the level's prefabs.
-	/// </summary>
 	static T Add<T>(GameObject go) where T : AI_ActionsScript
 	{
-		T ai = LevelScene.Fill(go.AddComponent<T>());
-		ai._goBulletPrefab = Bullet;
-		ai._bulletShot = Fx;
-		ai._DroneExplossion = Fx;
-		ai.GunPoint = new Transform[] { LevelScene.Go("Gun1", go).transform, LevelScene.Go("Gun2", go).transform };
-		ai.pmfBulletSpeed = 10f;
-		return ai;
+		return LevelScene.Armed<T>(go, Bullet, Fx);
 	}
 
 	/// <summary>
