@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.AI;
-using System.Collections;
 
 /// <summary>
 /// Stealth player: walks on the NavMesh from marker to marker and sits wherever it arrives. The
