@@ -169,11 +169,7 @@ public class AI_BossScript : AI_ActionsScript {
 		myanimator.SetTrigger ("Hit");
 	}
 
-	/// <summary>
-	/// Hides the base method rather than overriding it, so a call through an AI_ActionsScript
-	/// reference will not run this.
-	/// </summary>
-	public	void	DeathAnimation ()
+	public	override	void	DeathAnimation ()
 	{
 		agent.Stop ();
 		mbAlive = false;

@@ -175,8 +175,7 @@ public class AI_RobotScript : AI_ActionsScript {
 
 			}
 		}
-		// mbAlive is never cleared here; death sets the separate field mbalive, so the loop stops
-		// only when the object is destroyed.
+		// Death clears mbAlive, which ends the loop.
 		if( mbAlive )
 		{
 			StartCoroutine(ShootingFreaquency (mDelay));
@@ -233,7 +232,7 @@ public class AI_RobotScript : AI_ActionsScript {
 		// zero.
 		if(fFillValue < 0.001f)
 		{
-			mbalive =false;
+			mbAlive =false;
 			DestroyingGun ();
 		}
 		CheckForCanvas ();

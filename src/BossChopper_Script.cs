@@ -284,10 +284,10 @@ public class BossChopper_Script: AI_ActionsScript
 		float lifebarLife=mfCurrrentLife/mfLifeTIme;
 		ImLifeBar.fillAmount=lifebarLife;
 		print(lifebarLife+"life time");
-		// Below 0.1% life the boss is marked dead without calling DeathAnimation here.
+		// Below 0.1% life the boss dies.
 		if(lifebarLife<0.001f)
 		{
-			mbAlive=false;
+			DeathAnimation();
 		}
 		else{
 		

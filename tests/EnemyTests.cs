@@ -275,7 +275,7 @@ public class EnemyTests
 		Repeat(b.OnUpdateHealthCount, 2);
 		Assert.Equal(0.8f, b.ImLifeBar.fillAmount, 3);
 
-		EngineHost.PressKey(KeyCode.Space);
+		Repeat(b.OnUpdateHealthCount, 8);
 		EngineHost.Step(0.02f);
 		Assert.False(b.GetComponent<Rigidbody>().isKinematic);
 		EngineHost.Run(1.6f);
@@ -314,9 +314,13 @@ public class EnemyTests
 		Assert.True(r.RightSideEffect.activeSelf);
 		Assert.Equal(100f, r.mfCurrrentLife, 3);
 
+		// It sets off along its path after 5 s and dies on the way.
+		EngineHost.Run(5.2f);
 		r.RobortLifeReduce();
+		Vector3 died = r.transform.position;
 		Assert.Equal(3500, Score);
 		EngineHost.Run(0.6f);
+		Assert.Equal(died, r.transform.position);
 		Assert.DoesNotContain(r.gameObject, LevelScene.Enemies);
 		EngineHost.Run(2.5f);
 		Assert.True(r == null);

@@ -343,25 +343,31 @@ public class MenuTests : IDisposable
 	[Fact]
 	public void EnemyTestMenuActivatesTheChosenEnemyAndDieKillsIt()
 	{
-		AI_ActionsScript[] ais = Enumerable.Range(0, 6).Select(i => Go("AI" + i).AddComponent<AI_ActionsScript>()).ToArray();
+		AI_ActionsScript[] ais = Enumerable.Range(0, 5).Select(i => Go("AI" + i).AddComponent<AI_ActionsScript>()).ToArray();
+		Go("PlayerLookAt");
+		AI_BossScript boss = Add<AI_BossScript>(b =>
+		{
+			Wire(b);
+			b.gameObject.AddComponent<UnityEngine.AI.NavMeshAgent>();
+			b.gameObject.AddComponent<Animator>();
+		});
 		UI_Dummy menu = Add<UI_Dummy>(u =>
 		{
 			Wire(u);
-			u.AiCharacters = ais.Select(a => a.gameObject).ToArray();
+			u.AiCharacters = ais.Select(a => a.gameObject).Append(boss.gameObject).ToArray();
 		});
 
-		menu.OnButtonClick("Drone");
+		menu.OnButtonClick("Boss");
 		Assert.True(menu._goHudScreen.activeSelf);
 		Assert.False(menu._goMenuScreen.activeSelf);
 		EngineHost.Run(1.1f);
-		Assert.True(ais[3].gameObject.activeSelf);
+		Assert.True(boss.gameObject.activeSelf);
 		Assert.False(ais[0].gameObject.activeSelf);
-		Assert.True(menu.Cam2.activeSelf);
-		Assert.False(menu.Cam1.activeSelf);
+		Assert.True(menu.Cam1.activeSelf);
+		Assert.False(menu.Cam2.activeSelf);
 
-		ais[3]._mAiState = AIState.Cover;
 		menu.OnButtonClick("die");
-		Assert.Equal(AIState.None, ais[3]._mAiState);
+		Assert.True(boss.GetComponent<Animator>().GetBool("IsDead"));
 	}
 
 	[Fact]
