@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Enemy bullet: wears down the cover in front of the player or the player's life by
-/// iBulletHitVal, then is gone.
+/// Enemy bullet: wears down the cover in front of the player, or the life of the player or of the
+/// protected character, by iBulletHitVal, then is gone.
 /// </summary>
 public class AI_bulletScript : MonoBehaviour {
 
@@ -17,7 +17,7 @@ public class AI_bulletScript : MonoBehaviour {
 			if (SoundsHandler.Instance)
 				SoundsHandler.Instance.OnPlayEffect (eEffectSoundSource.Impact_Cover);
 			Destroy (this.gameObject);
-		} else if (col.gameObject.CompareTag ("Player")) {
+		} else if (col.gameObject.CompareTag ("Player") || col.gameObject.CompareTag ("PlayerProtect")) {
 			if (SoundsHandler.Instance)
 				SoundsHandler.Instance.OnPlayEffect (eEffectSoundSource.Impact_Player);
 			col.gameObject.GetComponentInParent<PlayerBehaviour> ().PlayerLifeReduce (iBulletHitVal);

@@ -62,10 +62,11 @@ public class PlayerBehaviour : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Plays the death and stops the player where it stands.
+	/// Plays the death, leaves the life at zero and stops the player where it stands.
 	/// </summary>
 	public void Die ()
 	{
+		mf_PlayerCurrentLife = 0;
 		if (anim_Player)
 		{
 			anim_Player.SetTrigger ("Dead");

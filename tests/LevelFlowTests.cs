@@ -131,6 +131,14 @@ public class LevelFlowTests
 		Assert.False(s.UI.scr_ResumePopUp.gameObject.activeSelf);
 		Assert.Equal(!accept, s.UI.scr_LevelFailed.gameObject.activeSelf);
 		Assert.Equal(accept ? ePOPUP_STATE.InGame : ePOPUP_STATE.LevelFail, StaticVariables.mPopUpState);
+		if (!accept)
+		{
+			// The detection killed the player: a later bullet finds no life left.
+			GameObject bullet = new GameObject("Bullet");
+			bullet.AddComponent<AI_bulletScript>().iBulletHitVal = 25;
+			bullet.SendMessage("OnTriggerEnter", GameObject.FindWithTag("Player").GetComponent<Collider>());
+			Assert.Equal(0f, s.UI.img_PlayerLife.fillAmount);
+		}
 	}
 
 	[Fact]

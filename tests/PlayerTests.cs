@@ -70,8 +70,11 @@ public class PlayerTests
 		Assert.True(s.UI.scr_LevelCompleted.gameObject.activeSelf);
 	}
 
-	[Fact]
-	public void KillingEveryGuardWalksTheProtectedCharacterToItsLastPositionAndCompletes()
+	/// <summary>
+	/// A protect-only Sniper level of two guards, with the character to protect walking three
+	/// positions; it carries a PlayerBehaviour as the player prefabs do.
+	/// </summary>
+	static LevelScene Protect(out ProtectPlayerNavmeshHandler vip)
 	{
 		LevelScene s = LevelScene.Build(38, eLEVEL_GUN_STATE.Sniper, 2);
 		s.Level.mb_IsTargetOnlyProtectPlayer = true;
@@ -80,7 +83,9 @@ public class PlayerTests
 		go.tag = "PlayerProtect";
 		LevelScene.Go("PlayerLookAt", go, new Vector3(5, 1.5f, -2));
 		go.AddComponent<NavMeshAgent>();
-		ProtectPlayerNavmeshHandler vip = go.AddComponent<ProtectPlayerNavmeshHandler>();
+		go.AddComponent<Collider>();
+		go.AddComponent<PlayerBehaviour>();
+		vip = go.AddComponent<ProtectPlayerNavmeshHandler>();
 		vip.mf_DelayAtPosition = 0.5f;
 		vip.mt_Positions = new Transform[3];
 		for (int i = 0; i < 3; i++)
@@ -88,6 +93,14 @@ public class PlayerTests
 			vip.mt_Positions[i] = LevelScene.Go("ProtectPos" + i, null, new Vector3(5, 0, i * i * 5)).transform;
 		}
 		go.SetActive(true);
+		return s;
+	}
+
+	[Fact]
+	public void KillingEveryGuardWalksTheProtectedCharacterToItsLastPositionAndCompletes()
+	{
+		LevelScene s = Protect(out ProtectPlayerNavmeshHandler vip);
+		GameObject go = vip.gameObject;
 		Assert.True(StaticVariables.sv_levelProtect);
 
 		EngineHost.Run(6f);
@@ -104,6 +117,27 @@ public class PlayerTests
 		EngineHost.Run(5f);
 		Assert.Equal(vip.mt_Positions[2].position, go.transform.position);
 		Assert.True(s.UI.scr_LevelCompleted.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void GuardBulletsWearTheProtectedCharacterDownUntilTheLevelFails()
+	{
+		LevelScene s = Protect(out ProtectPlayerNavmeshHandler vip);
+		s.Bullet.GetComponent<AI_bulletScript>().iBulletHitVal = 25;
+		EngineHost.Run(1f);
+		AI_PatrollingScript guard = s.Manager._StealthAIObjects[0].GetComponent<AI_PatrollingScript>();
+		guard._goBulletPrefab = s.Bullet;
+		guard._bulletShot = s.Fx;
+		for (int i = 0; i < 4; i++)
+		{
+			guard.ShootPLAyer();
+			Object.FindObjectOfType<AI_bulletScript>().SendMessage("OnTriggerEnter", vip.GetComponent<Collider>());
+			EngineHost.Step(0.02f);
+			Assert.Equal(0.75f - 0.25f * i, s.UI.img_PlayerLife.fillAmount, 3);
+		}
+		EngineHost.Run(2.5f);
+		Assert.True(s.UI.scr_LevelFailed.gameObject.activeSelf);
+		Assert.Equal("Player got Killed..!!", StaticVariables.str_LevelFailedReason);
 	}
 
 	[Theory]
