@@ -21,6 +21,7 @@ public class InGameUIManager : MonoBehaviour
 	public InstructionsHandler scr_Instructions;
 
 	private int iInstructionPage;
+	private Coroutine mResumeEntry;
 
 	/// <summary>
 	/// The level starts in game; a stealth level sets the state again itself when its data starts.
@@ -71,14 +72,17 @@ public class InGameUIManager : MonoBehaviour
 	public void ShowResumeLevelPopUp()
 	{
 		scr_ResumePopUp.gameObject.SetActive(true);
-		scr_ResumePopUp.StartCoroutine(scr_ResumePopUp.OnEntryAnimation(ePOPUP_STATE.None));
+		mResumeEntry = scr_ResumePopUp.StartCoroutine(scr_ResumePopUp.OnEntryAnimation(ePOPUP_STATE.None));
 	}
 
 	/// <summary>
-	/// The resume pop-up's two buttons: true resumes the level, false declines.
+	/// The resume pop-up's two buttons: true resumes the level, false declines. An answer before
+	/// the pop-up has finished its entry ends the entry, so its state None does not overwrite the
+	/// answer's state.
 	/// </summary>
 	public void OnResumeButtonClick(bool isResume)
 	{
+		scr_ResumePopUp.StopCoroutine(mResumeEntry);
 		GamePlayManager.Instance.OnRetriveState(isResume);
 		scr_ResumePopUp.StartCoroutine(scr_ResumePopUp.OnExitAnimation());
 	}

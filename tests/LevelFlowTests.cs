@@ -122,12 +122,15 @@ public class LevelFlowTests
 		GameObject eye = Object.FindObjectOfType<TriggerDitectionFOrEYE>().gameObject;
 		eye.SendMessage("OnTriggerEnter", GameObject.FindWithTag("Player").GetComponent<Collider>());
 		Assert.True(StaticVariables.isPlayerDetected);
-		EngineHost.Run(1f);
+		EngineHost.Run(0.3f);
 		Assert.True(s.UI.scr_ResumePopUp.gameObject.activeSelf);
 		Assert.Equal(ePOPUP_STATE.None, StaticVariables.mPopUpState);
 
+		// Answered before the pop-up's entry has ended.
 		s.UI.OnResumeButtonClick(accept);
+		int time = s.Timer.iLevelTime;
 		EngineHost.Run(8f);
+		Assert.Equal(accept, s.Timer.iLevelTime > time);
 		Assert.False(s.UI.scr_ResumePopUp.gameObject.activeSelf);
 		Assert.Equal(!accept, s.UI.scr_LevelFailed.gameObject.activeSelf);
 		Assert.Equal(accept ? ePOPUP_STATE.InGame : ePOPUP_STATE.LevelFail, StaticVariables.mPopUpState);

@@ -82,6 +82,13 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>Stops the coroutine that StartCoroutine returned.</summary>
+		public void StopCoroutine(Coroutine co)
+		{
+			co.done = true;
+			coroutines.Remove(co);
+		}
+
 		/// <summary>Calls the method (any access level) once time seconds have passed, on a frame the object is active.</summary>
 		public void Invoke(string methodName, float time)
 		{
