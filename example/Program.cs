@@ -16,7 +16,12 @@ public static class Program
 
 	public static int Main(string[] args)
 	{
-		int level = args.Length > 0 ? int.Parse(args[0]) : 1;
+		int level = 1;
+		if (args.Length > 0)
+		{
+			// An argument that is not a number reads as 0, which is out of range.
+			int.TryParse(args[0], out level);
+		}
 		if (level < 1 || level > StaticVariables.i_TotalLevels)
 		{
 			Console.WriteLine("Levels are 1 to " + StaticVariables.i_TotalLevels + ".");
@@ -28,6 +33,8 @@ public static class Program
 		LevelScene s = LevelScene.Build(level, eLEVEL_GUN_STATE.Assault, 2, 1);
 		s.Level.levelPtData[0].obj_enemyPoints[1].m_AI_Type = e_AI_TYPE.AI_Drone;
 		s.Manager.DroneAI_Prefab = LevelScene.Drone(s.Bullet, s.Fx);
+		// A drone reports no kill, so the kill mission asks for the two soldiers.
+		s.Stars._MissionCompletedStatus[0].i_Target = 2;
 
 		Dictionary<GameObject, string> spawned = new Dictionary<GameObject, string>();
 		int score = 0;
