@@ -143,10 +143,6 @@ public static class StaticVariables
 		set { PlayerPrefs.SetString("UnlockedAssaultGun", value); }
 	}
 
-	// 1 sound on, 0 muted.
-	public static int iSoundStatus
-	{
-		get { return PlayerPrefs.GetInt("SoundStatus", 1); }
-		set { PlayerPrefs.SetInt("SoundStatus", value); }
-	}
+	// 1 sound on, 0 muted; each start begins with sound on.
+	public static int iSoundStatus = 1;
 }

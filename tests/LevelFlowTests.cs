@@ -237,5 +237,10 @@ public class LevelFlowTests
 
 		s.Sounds.OnPlayEffect(eEffectSoundSource.DroneBlast);
 		Assert.Equal("_DroneBlast", s.Sounds.transform.Find("_EffectsSoundssource").GetComponent<AudioSource>().lastOneShot.name);
+
+		s.Sounds.ChangeSoundState();
+		Assert.Equal(0f, AudioListener.volume);
+		s.Sounds.ChangeSoundState();
+		Assert.Equal(1f, AudioListener.volume);
 	}
 }

@@ -408,9 +408,12 @@ public class MenuTests : IDisposable
 		Transform arrow = Go("Arrow").AddComponent<ArrowAnimation>().transform;
 		CanvasGroup bg = Go("BG").AddComponent<CanvasGroup>();
 		Add<BGFadeScripts>(f => f._bgCanvasGroup = bg);
-		BlinkEffect blink = Add<BlinkEffect>(b => b._blinkObj = Go("Blink").AddComponent<CanvasGroup>());
-		blink._blinkObj.alpha = 0f;
-		blink.StartCoroutine(blink.Blink());
+		BlinkEffect blink = Add<BlinkEffect>(b =>
+		{
+			b._blinkObj = Go("Blink").AddComponent<CanvasGroup>();
+			b._blinkObj.alpha = 0f;
+			b.isCallStart = true;
+		});
 		StoreImageFade store = Add<StoreImageFade>(s => Wire(s));
 		Sprite[] sprites = { new Sprite(), new Sprite() };
 		typeof(StoreImageFade).GetField("_Sprs", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(store, sprites);
@@ -418,6 +421,7 @@ public class MenuTests : IDisposable
 
 		EngineHost.Run(0.34f);
 		Assert.InRange(arrow.localPosition.y, -7f, -6.5f);
+		Assert.InRange(blink._blinkObj.alpha, 0.3f, 1f);
 		EngineHost.Run(1.9f);
 
 		Assert.Equal(15f, cam.layerCullDistances[26]);
