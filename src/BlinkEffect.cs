@@ -12,7 +12,7 @@ public class BlinkEffect : MonoBehaviour {
 	int _conditionCheck;
 	// Use this for initialization
 	void Start () {
-		if (isCallStart) StartCoroutine (Blink ());
+		if(isCallStart) StartCoroutine(Blink());
 	}
 	
 	public IEnumerator Blink(float delayTime = 0)
