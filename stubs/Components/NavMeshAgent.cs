@@ -11,11 +11,18 @@ namespace UnityEngine.AI
 		private Vector3 mDestination;
 		private bool mHasDestination;
 		private bool mStopped;
+		private bool mPending;
 
 		public Vector3 destination
 		{
 			get { return mDestination; }
-			set { mDestination = value; mHasDestination = true; }
+			set { mDestination = value; mHasDestination = true; mPending = true; }
+		}
+
+		/// <summary>True from a new destination until the agent's next update has worked out its way there.</summary>
+		public bool pathPending
+		{
+			get { return mPending; }
 		}
 
 		public float remainingDistance
@@ -35,6 +42,7 @@ namespace UnityEngine.AI
 
 		internal override void EngineUpdate()
 		{
+			mPending = false;
 			if (!mHasDestination || mStopped)
 				return;
 			Vector3 toGo = mDestination - transform.position;

@@ -95,6 +95,12 @@ namespace UnityEngine
 			EngineHost.invokes.Add(new EngineHost.Invocation { target = this, method = methodName, due = EngineHost.clock + time });
 		}
 
+		/// <summary>Whether a call of that method is waiting.</summary>
+		public bool IsInvoking(string methodName)
+		{
+			return EngineHost.invokes.Exists(i => i.target == this && i.method == methodName);
+		}
+
 		public static void print(object message) { Debug.Log(message); }
 	}
 
