@@ -60,7 +60,7 @@ public class AI_BodyguardScript : AI_ActionsScript {
 				agent.Resume ();
 			this.myAnimator.speed = 1;
 		
-			if (agent.remainingDistance <= 1)
+			if (!mbAlertAI && agent.remainingDistance <= 1)
 				this.transform.rotation = Quaternion.Slerp (transform.rotation, EndPOs.rotation, Time.deltaTime * 2);
 		}
 		if (StaticVariables.mPopUpState != ePOPUP_STATE.InGame)
@@ -93,7 +93,7 @@ public class AI_BodyguardScript : AI_ActionsScript {
 		if (mbReached)
 			return;
 
-		if (agent.remainingDistance < 0.5) {
+		if (!agent.pathPending && agent.remainingDistance < 0.5) {
 			mbReached = true;
 			myAnimator.SetTrigger ("Idle");
 			print ("Reached ");
@@ -135,9 +135,8 @@ public class AI_BodyguardScript : AI_ActionsScript {
 	{
 		if (mbAlertAI) {
 			Quaternion _lookOn = Quaternion.LookRotation (T_aiTarget.position - this.gameObject.transform.position);
-			// Clearing only the z component of a quaternion does not give a pure yaw; it is not
-			// renormalised here.
-			_lookOn.z = 0; 
+			// Only the yaw is kept, so the guard turns upright toward the player.
+			_lookOn = Quaternion.Euler (0, _lookOn.eulerAngles.y, 0);
 			transform.rotation = Quaternion.Slerp (this.gameObject.transform.rotation, _lookOn, 3f * Time.deltaTime);
 		}
 	}

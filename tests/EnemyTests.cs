@@ -103,6 +103,16 @@ public class EnemyTests
 		get { return StaticVariables._iRewardsInLevel; }
 	}
 
+	/// <summary>
+	/// Turned about the vertical axis alone, toward the target's spot on its own level.
+	/// </summary>
+	static void FacesUpright(Component c, Transform target)
+	{
+		Vector3 to = target.position - c.transform.position;
+		Assert.Equal(0f, Vector3.Distance(new Vector3(to.x, 0f, to.z).normalized, c.transform.forward), 2);
+		Assert.Equal(0f, Vector3.Distance(Vector3.up, c.transform.up), 2);
+	}
+
 	[Fact]
 	public void SoldierTakesCoverFiresByLevelAndDiesByHitsOrHeadshot()
 	{
@@ -385,6 +395,16 @@ public class EnemyTests
 		NavMeshAgent run = b.GetComponent<NavMeshAgent>();
 		Assert.Equal(5f, run.speed);
 		Assert.Equal(0f, Vector3.Distance(new Vector3(4, 0, 8), run.destination), 3);
+
+		// Alerted, the guards standing at their end markers turn upright to the player, not to
+		// the markers' rotation.
+		Transform player = guards[1].T_aiTarget;
+		player.position = new Vector3(20, 8, 16);
+		EngineHost.Run(3f);
+		for (int i = 1; i < 4; i++)
+		{
+			FacesUpright(guards[i], player);
+		}
 	}
 
 	[Fact]
