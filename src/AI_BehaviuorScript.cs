@@ -154,7 +154,7 @@ public class AI_BehaviuorScript : AI_ActionsScript {
 			return;
 		// The agent is disabled on arrival, so this check runs once per alert; MbReachedPOs stops
 		// it being read on a disabled agent.
-		if (agent.remainingDistance <= 0.5f) {
+		if (!agent.pathPending && agent.remainingDistance <= 0.5f) {
 			if (script_animIkHandler) {
 				this.transform.LookAt (mt_playerCharacter);
 				_mAiState = AIState.Cover;
