@@ -54,11 +54,11 @@ public class AI_BossScript : AI_ActionsScript {
 		// Picks a new path point only when the previous one is reached; BossPath must not be
 		// empty. The coroutine restarts itself unconditionally, even after death.
 		if (agent.remainingDistance <= agent.stoppingDistance) {
+			// Only the first arrival starts the firing loop, which runs until the boss dies.
+			if (!mbreached)
+				StartCoroutine (ShootingFreaquency (0.1f));
 			mbreached = true;
 			SettargetPosition (BossPath [Random.Range (0, BossPath.Count)]);
-			// Each arrival starts another ShootingFreaquency loop, so several firing loops can run
-			// at once and fire faster.
-			StartCoroutine (ShootingFreaquency (0.1f));
 		}
 		StartCoroutine (MoveBossDelay (delay));
 	}
@@ -77,8 +77,8 @@ public class AI_BossScript : AI_ActionsScript {
 	void Update ()
 	{
 		if (StaticVariables.mPopUpState != ePOPUP_STATE.InGame) {
-			// The animator freezes on pause, but the agent keeps moving at speed 1.
-			agent.speed = 1;
+			// On pause the animator freezes and the agent stands still.
+			agent.speed = 0;
 			this.myanimator.speed = 0;
 		} else {
 			agent.speed = PlayerSpeed;
@@ -97,11 +97,16 @@ public class AI_BossScript : AI_ActionsScript {
 		// The int overload of Random.Range excludes the max, so the pause is 5, 6 or 7 seconds.
 		float _fDelay = Random.Range (5, 8);
 		yield return new WaitForSeconds (_fDelay);
+		// A boss that died during a wait neither fires nor walks on.
+		if (!mbAlive)
+			yield break;
 		mbShoot = true;
 		posLock = false;
 		agent.Stop ();
 		FireAnimation ();
 		yield return new WaitForSeconds (4);
+		if (!mbAlive)
+			yield break;
 		mbShoot = false; 
 		posLock = true;
 		WalkAnimation ();
@@ -113,7 +118,7 @@ public class AI_BossScript : AI_ActionsScript {
 	{
 		if (!posLock) {
 			Quaternion _lookOn = Quaternion.LookRotation (T_aiTarget.position - this.gameObject.transform.position);
-			_lookOn.x = 0; 
+			_lookOn = Quaternion.Euler (0, _lookOn.eulerAngles.y, 0);
 			transform.rotation = Quaternion.Slerp (this.gameObject.transform.rotation, _lookOn, 10 * Time.deltaTime);
 		} else if (!mbNorMal) {
 			Invoke ("Mbboolnormal", 0.1f);
@@ -132,7 +137,7 @@ public class AI_BossScript : AI_ActionsScript {
 			yield return null;
 		}
 		yield return new WaitForSeconds(mDelay);
-		if (mbShoot) {
+		if (mbShoot && StaticVariables.mPopUpState == ePOPUP_STATE.InGame) {
 			float _fAccuracy = Random.Range (-mfGunAccuracy, mfGunAccuracy);
 			NewBullet = Instantiate (_goBulletPrefab, GunPoint [0].transform.position, Quaternion.identity);
 
@@ -217,7 +222,7 @@ public class AI_BossScript : AI_ActionsScript {
 
 	void	CheckForCanvas()
 	{
-		if(mfLifeTIme <= 0.0f && LifeBar_Canvas != null)
+		if(mfCurrrentLife <= 0.0f && LifeBar_Canvas != null)
 		{
 			LifeBar_Canvas.SetActive(false);
 		}
@@ -225,6 +230,8 @@ public class AI_BossScript : AI_ActionsScript {
 
 	public void	Headshot()
 	{
+		if(!mbAlive)
+			return;
 		DeathAnimation();
 	}
 }

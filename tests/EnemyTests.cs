@@ -348,15 +348,35 @@ public class EnemyTests
 		s.Manager.HumanBoss_AI_Prefab = go;
 		LevelScene.Begin();
 		AI_BossScript b = First<AI_BossScript>();
-		EngineHost.Run(9.5f);
+		// A pause holds it still on its way.
+		EngineHost.Run(5.5f);
+		Vector3 on = b.transform.position;
+		StaticVariables.mPopUpState = ePOPUP_STATE.Pause;
+		EngineHost.Run(0.5f);
+		Assert.Equal(on, b.transform.position);
+		StaticVariables.mPopUpState = ePOPUP_STATE.InGame;
+		EngineHost.Run(3.5f);
 		Assert.True(b.mbShoot);
 		Assert.All(Bullets(), x => Assert.Equal(3, x.iBulletHitVal));
 		Assert.NotEmpty(Bullets());
+
+		// Its later arrivals start no second loop of a shot every 0.1 s, each gone after 1 s; it
+		// turns upright to a player off to the side and holds fire in a pause.
+		b.T_aiTarget.position = b.transform.position + new Vector3(10, 5, 0);
+		EngineHost.Run(12f);
+		Assert.True(b.mbShoot);
+		Assert.InRange(Bullets().Length, 1, 10);
+		FacesUpright(b, b.T_aiTarget);
+		StaticVariables.mPopUpState = ePOPUP_STATE.Pause;
+		EngineHost.Run(1.1f);
+		Assert.Empty(Bullets());
+		StaticVariables.mPopUpState = ePOPUP_STATE.InGame;
 
 		Repeat(b.OnUpdateHealthCount, 4);
 		Assert.Equal(0.2f, b.ImLifeBar.fillAmount, 3);
 		b.OnUpdateHealthCount();
 		Assert.True(b.GetComponent<Animator>().GetBool("IsDead"));
+		b.Headshot();
 		EngineHost.Run(2.1f);
 		Assert.Equal(15000, Score);
 		Assert.DoesNotContain(b.gameObject, LevelScene.Enemies);
