@@ -23,6 +23,7 @@ public class AI_RobotScript : AI_ActionsScript {
 	GameObject NewBullet2;
 	int bulletNO;
 	bool mbShoot;
+	bool mbreached;
 	int miBulletNo;
 	public GameObject _bulletSpark;
 	GameObject bulletsparkExf;
@@ -57,9 +58,10 @@ public class AI_RobotScript : AI_ActionsScript {
 			// Throws if RobotPath is empty, since Random.Range(0, 0) returns 0 and index 0 does
 			// not exist.
 			SettargetPosition (RobotPath [Random.Range (0, RobotPath.Count)]);			
-			// Each arrival starts another firing loop, and earlier loops keep running while
-			// mbAlive is true, so shots pile up over time.
-			StartCoroutine(ShootingFreaquency(0.3f));
+			// Only the first arrival starts the firing loop, which runs while mbAlive is true.
+			if(!mbreached)
+				StartCoroutine(ShootingFreaquency(0.3f));
+			mbreached = true;
 		}
 		StartCoroutine(MoveBossDelay (delay));
 	}
@@ -105,9 +107,8 @@ public class AI_RobotScript : AI_ActionsScript {
 	void SmoothLooAtrotation()
 	{
 		Quaternion targetRotation = Quaternion.LookRotation(T_aiTarget.position - gameObject.transform.position);
-		// Clearing x drops most of the pitch, keeping the robot roughly upright when the target
-		// sits higher or lower.
-		targetRotation.x = 0f;
+		// Only the yaw is kept, so the robot stays upright when the target sits higher or lower.
+		targetRotation = Quaternion.Euler(0f, targetRotation.eulerAngles.y, 0f);
 		transform.rotation = Quaternion.Slerp(gameObject.transform.rotation, targetRotation, 10 * Time.deltaTime);
 	}
 
@@ -143,7 +144,7 @@ public class AI_RobotScript : AI_ActionsScript {
 			yield return null;
 		}
 		yield return new WaitForSeconds (mDelay);
-		if (mbShoot) {		
+		if (mbShoot && StaticVariables.mPopUpState == ePOPUP_STATE.InGame) {		
 			miBulletNo = miBulletNo + 1;
 			// Only every miShootingFreaquency-th tick fires. For example, with a value of 3 and a
 			// 0.3 s delay, a volley goes out every 0.9 s.
@@ -222,6 +223,9 @@ public class AI_RobotScript : AI_ActionsScript {
 	public float mfCurrrentLife;
 	public override void OnUpdateHealthCount()
 	{		
+		// A dead robot takes no more hits, so it dies only once.
+		if(!mbAlive)
+			return;
 		mfCurrrentLife -= StaticVariables.i_Assault_BulletDamage;
 		// mfLifeTIme is the full health set by the manager (lifeLevel * 500). For example, 1000 of
 		// 1000 remaining fills the bar to 1.0.

@@ -292,8 +292,10 @@ public class EnemyTests
 		Assert.True(b == null);
 	}
 
-	[Fact]
-	public void RobotBossLosesItsGunsOneByOneThenItsBodyAndDies()
+	/// <summary>
+	/// A robot boss with two guns, spawned and started, whose path is one point 4 units ahead.
+	/// </summary>
+	static AI_RobotScript Robot()
 	{
 		Level(e_AI_TYPE.AI_RobotBoss, 1, new Vector3(0, 0, 16));
 		StaticVariables.i_Assault_BulletDamage = 100;
@@ -311,7 +313,13 @@ public class EnemyTests
 		s.Manager.ROBOT_Boss_AI_Prefab = go;
 		LevelScene.Begin();
 		EngineHost.Step(0.02f);
-		r = First<AI_RobotScript>();
+		return First<AI_RobotScript>();
+	}
+
+	[Fact]
+	public void RobotBossLosesItsGunsOneByOneThenItsBodyAndDies()
+	{
+		AI_RobotScript r = Robot();
 		AI_GunScripts first = r.GunPoint[0].GetComponent<AI_GunScripts>(), second = r.GunPoint[1].GetComponent<AI_GunScripts>();
 		// The body takes no damage while a gun is left.
 		r.RobortLifeReduce();
@@ -328,12 +336,27 @@ public class EnemyTests
 		EngineHost.Run(5.2f);
 		r.RobortLifeReduce();
 		Vector3 died = r.transform.position;
+		r.RobortLifeReduce();
 		Assert.Equal(3500, Score);
 		EngineHost.Run(0.6f);
 		Assert.Equal(died, r.transform.position);
 		Assert.DoesNotContain(r.gameObject, LevelScene.Enemies);
 		EngineHost.Run(2.5f);
 		Assert.True(r == null);
+	}
+
+	[Fact]
+	public void RobotFiresFromOneLoopTurnsUprightAndHoldsFireInAPause()
+	{
+		AI_RobotScript r = Robot();
+		r.T_aiTarget.position = new Vector3(10, 5, 16);
+		// Arrived at 5, 10 and 15 s, it still fires one pair every 0.3 s, each gone after 1 s.
+		EngineHost.Run(16f);
+		Assert.InRange(Bullets().Length, 2, 8);
+		FacesUpright(r, r.T_aiTarget);
+		StaticVariables.mPopUpState = ePOPUP_STATE.Pause;
+		EngineHost.Run(1.1f);
+		Assert.Empty(Bullets());
 	}
 
 	[Fact]
