@@ -105,9 +105,9 @@ public class testFlight : AI_ActionsScript{
         
         if (StaticVariables.mPopUpState == ePOPUP_STATE.InGame)
         {
-            // Firing only starts here while miNextpoint is 0, which SmoothLooAtrotation sets once
-            // the ship faces the player.
-            if(Shootingcorotine == null && miNextpoint==0)
+            // Firing only restarts here once SmoothLooAtrotation has set mbshoot (and miNextpoint
+            // to 0) on facing the player.
+            if(Shootingcorotine == null && miNextpoint==0 && mbshoot)
             {
                 print ("calling in updates ");
                 Shootingcorotine = StartCoroutine(ShootingFreaquency(mfDelayForShoot));
@@ -132,10 +132,11 @@ public class testFlight : AI_ActionsScript{
             transform.rotation = Quaternion.Slerp(gameObject.transform.rotation, targetRotation, 1f * Time.deltaTime);
 
             float yAngle = Quaternion.Angle(transform.rotation, targetRotation);
-            // Within 2 degrees the hover and firing start; this can repeat every frame until the
-            // angle drops under 0.1 and posLock stops it.
-            if (yAngle < 2)
+            // Within 2 degrees the hover and firing start, once; the turn goes on until the angle
+            // drops under 0.1 and posLock stops it.
+            if (yAngle < 2 && !mbshoot)
             {
+                mbshoot = true;
                 // Resetting to 0 also releases the last-point check in Update, so the ship stays
                 // where it is.
                 miNextpoint = 0;
@@ -159,11 +160,14 @@ public class testFlight : AI_ActionsScript{
     IEnumerator FloatingEffect()
     {
         yield return new WaitForSeconds(mfDelay);
+        // A dead ship hovers no more.
+        if (!mbAlive)
+            yield break;
         //rotation
         iTween.RotateTo(gameObject, iTween.Hash("z", Random.Range(10, -15), "time", mfDelay, "easetype", iTween.EaseType.easeInOutSine));
         // Hovers within 2 units of the locked position in x and y; z is kept.
         iTween.MoveTo(gameObject, iTween.Hash("y", mvTempos.y + Random.Range (2f, -2f),"x", mvTempos.x+ Random.Range (2f, -2f), "time", mfDelay,"easetype",iTween.EaseType.easeInOutSine));  
-        // Loops forever, one hover tween per mfDelay seconds.
+        // Loops while alive, one hover tween per mfDelay seconds.
         StartCoroutine(FloatingEffect());
     }
     public override IEnumerator ShootingFreaquency(float mDelay)

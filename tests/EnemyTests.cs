@@ -248,6 +248,12 @@ public class EnemyTests
 		LevelScene.Begin();
 		EngineHost.Step(0.02f);
 		f = First<testFlight>();
+		// It fires only once it has turned to face the player, from one loop: a shot every ten
+		// ticks of 0.1 s.
+		EngineHost.Run(8f);
+		Assert.Empty(Bullets());
+		EngineHost.Run(6f);
+		Assert.InRange(Bullets().Length, 4, 7);
 		AI_GunScripts first = f.GunPoint[0].GetComponent<AI_GunScripts>(), second = f.GunPoint[1].GetComponent<AI_GunScripts>();
 		// The third hit finds the gun spent and counts for nothing.
 		Repeat(first.ChopperBossGunDIstroying, 3);
