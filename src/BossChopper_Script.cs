@@ -63,11 +63,13 @@ public class BossChopper_Script: AI_ActionsScript
 			return;
 		}
 		
-		// Space kills the boss at once in any build.
+		// Space kills the boss at once, in the editor only.
+#if UNITY_EDITOR
 		if(Input.GetKeyDown(KeyCode.Space))
 		{
 			DeathAnimation();
 		}
+#endif
 		
 		MoveDrone();
 		if(!MbReached)
@@ -206,9 +208,9 @@ public class BossChopper_Script: AI_ActionsScript
 		{
 			Quaternion Lookat= Quaternion.LookRotation(T_aiTarget.position-gameObject.transform.position);
 			transform.rotation=Quaternion.Slerp(gameObject.transform.rotation,Lookat,1*Time.deltaTime);
-			// Invoke is queued on every frame before posLock is set, so POslockFunction can run
-			// several times and start several shooting loops.
-			Invoke("POslockFunction",2.5f);
+			// Queued once; POslockFunction then sets posLock and starts its shooting loop.
+			if(!IsInvoking("POslockFunction"))
+				Invoke("POslockFunction",2.5f);
 		}
 	}
 	
@@ -269,7 +271,7 @@ public class BossChopper_Script: AI_ActionsScript
 		yield return new WaitForSeconds(0.1f);
 		if(obj!=null)
 		{
-			obj.GetComponent<MeshRenderer>().enabled=true;
+			obj.GetComponent<MeshRenderer>().enabled=false;
 		}
 		
 	}	

@@ -287,7 +287,9 @@ public class EnemyTests
 		b.mtStartPos = start;
 		b.mtEndpos = end;
 		b.PathPoint = new Transform[] { end };
-		EngineHost.Run(1f);
+		// Hovering, it locks on once: its two loops fire a bullet every 12 s.
+		EngineHost.Run(6f);
+		Assert.InRange(Bullets().Length, 0, 1);
 		Repeat(b.OnUpdateHealthCount, 2);
 		Assert.Equal(0.8f, b.ImLifeBar.fillAmount, 3);
 
