@@ -72,7 +72,7 @@ public class AI_ChopperScripts : AI_ActionsScript {
 	private void	RotationLookAt ()
 	{
 		Quaternion _lookOn = Quaternion.LookRotation (T_aiTarget.position - this.gameObject.transform.position);
-		_lookOn.x = 0;
+		_lookOn = Quaternion.Euler (0, _lookOn.eulerAngles.y, 0);
 		transform.rotation = Quaternion.Slerp (this.gameObject.transform.rotation, _lookOn, 10 * Time.deltaTime);
 	}
 

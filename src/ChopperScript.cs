@@ -129,12 +129,11 @@ public class ChopperScript: AI_ActionsScript
 	IEnumerator DelayForRando(Vector3 pos)
 	{   
 
-		if(StaticVariables.mPopUpState!=ePOPUP_STATE.InGame)
+		// While paused the loop waits here, so no new sway starts until play resumes.
+		while(StaticVariables.mPopUpState!=ePOPUP_STATE.InGame)
 		{
 
-			// StopCoroutine with a new enumerator does not stop this running coroutine, so the
-			// loop keeps going when paused.
-			StopCoroutine(DelayForRando(pos));
+			yield return null;
 
 		}
 		yield return new WaitForSeconds(Delay);
@@ -191,9 +190,9 @@ public class ChopperScript: AI_ActionsScript
 				AchievmentsHandler.Instance.CheckForAchievements();
 			}
 			AI_managerScripts.Instance.AI_CharactersList.Remove(gameObject);
-			Destroy(gameObject,2);
+			Destroy(gameObject,3);
 		}
-		// Score is granted 2 seconds later, just as the Destroy(gameObject,2) takes effect.
+		// Score is granted 2 seconds later, a second before the object is destroyed.
 		Invoke("Removingobj",2);
 	}
 	

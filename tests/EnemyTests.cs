@@ -233,6 +233,8 @@ public class EnemyTests
 		Assert.Equal(1, PlayerPrefs.GetInt("Ach_Chopper"));
 		EngineHost.Run(2.1f);
 		Assert.Equal(250, Score);
+		Assert.False(c == null);
+		EngineHost.Run(1f);
 		Assert.True(c == null);
 	}
 
