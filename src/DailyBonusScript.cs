@@ -17,13 +17,13 @@ public class DailyBonusScript : MonoBehaviour {
 			StaticVariables.isHalfPriceUpgrade = false;
 			StaticVariables.isUnlimitedLife = false;
 			isDailyBonusAvaliable = true;
-			PlayerPrefs.SetString(_dailyBonusStrin, System.DateTime.Today.ToString());
+			PlayerPrefs.SetString(_dailyBonusStrin, System.DateTime.Today.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			PlayerPrefs.SetInt(_dailyBonusDaysCount, 1);
 			PlayerPrefs.SetInt(_dailyBonusClaimed, 0);
 		} else{
 			System.DateTime today = System.DateTime.Today;
-			// Stored with DateTime.ToString and parsed back using the current culture's format.
-			System.DateTime date = System.DateTime.Parse(PlayerPrefs.GetString(_dailyBonusStrin));
+			// Stored and parsed back in the invariant culture's format, whatever the device's language.
+			System.DateTime date = System.DateTime.Parse(PlayerPrefs.GetString(_dailyBonusStrin), System.Globalization.CultureInfo.InvariantCulture);
 			System.TimeSpan diff = today - date;
 			int days = PlayerPrefs.GetInt(_dailyBonusDaysCount);
 			
@@ -62,7 +62,7 @@ public class DailyBonusScript : MonoBehaviour {
 			}
 			
 			// Today is always saved, so the next launch compares against this visit.
-			PlayerPrefs.SetString(_dailyBonusStrin, today.ToString());
+			PlayerPrefs.SetString(_dailyBonusStrin, today.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			PlayerPrefs.SetInt(_dailyBonusDaysCount, days);
 		}
 	}

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -179,7 +180,7 @@ public class MenuTests : IDisposable
 		Assert.Equal(1, days());
 
 		PlayerPrefs.SetInt(claimed, 1);
-		PlayerPrefs.SetString(date, DateTime.Today.AddDays(-1).ToString());
+		PlayerPrefs.SetString(date, DateTime.Today.AddDays(-1).ToString(CultureInfo.InvariantCulture));
 		Add<DailyBonusScript>();
 		Assert.True(DailyBonusScript.isDailyBonusAvaliable);
 		Assert.Equal(2, days());
@@ -189,10 +190,27 @@ public class MenuTests : IDisposable
 		Add<DailyBonusScript>();
 		Assert.False(DailyBonusScript.isDailyBonusAvaliable);
 
-		PlayerPrefs.SetString(date, DateTime.Today.AddDays(-2).ToString());
+		PlayerPrefs.SetString(date, DateTime.Today.AddDays(-2).ToString(CultureInfo.InvariantCulture));
 		Add<DailyBonusScript>();
 		Assert.True(DailyBonusScript.isDailyBonusAvaliable);
 		Assert.Equal(1, days());
+
+		// A date saved under one language still reads as today under another.
+		CultureInfo before = CultureInfo.CurrentCulture;
+		try
+		{
+			CultureInfo.CurrentCulture = new CultureInfo("en-US");
+			Add<DailyBonusScript>();
+			PlayerPrefs.SetInt(claimed, 1);
+			CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+			Add<DailyBonusScript>();
+			Assert.False(DailyBonusScript.isDailyBonusAvaliable);
+			Assert.Equal(1, days());
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = before;
+		}
 	}
 
 	static LevelDetails LevelButton(int level)
