@@ -41,7 +41,7 @@ public class TrainMovement_Script : MonoBehaviour
 
 	void OnDisable()
 	{
-		if (Instance)
+		if (Instance == this)
 		{
 			Instance = null;
 		}
@@ -109,8 +109,7 @@ public class TrainMovement_Script : MonoBehaviour
 	{
 		transform.position += transform.forward * Time.deltaTime * mfTrainSpeed;
 
-		// Mypos was taken from localPosition but is written here as world position.
-		TrainPart.transform.position = Mypos;
+		TrainPart.transform.localPosition = Mypos;
 		TrainPart.transform.eulerAngles = Myrot;
 	}
 

@@ -393,12 +393,16 @@ public class MenuTests : IDisposable
 	{
 		StaticVariables.mPopUpState = ePOPUP_STATE.InGame;
 		GameObject player = EngineHost.CreatePrefab("Player");
+		// The body's bob tween runs before the train's Update, which sets the body back in place.
+		GameObject body = Go("TrainPart");
 		TrainMovement_Script train = Add<TrainMovement_Script>(t =>
 		{
+			t.TrainPart = body;
 			Wire(t);
 			t.mfTrainSpeed = 10f;
 			t._Player = player;
 			t._ParentPlayer = t.transform;
+			body.transform.SetParent(t.transform);
 			t._CreatePoint.transform.position = new Vector3(0f, 1f, 2f);
 		});
 
@@ -406,6 +410,7 @@ public class MenuTests : IDisposable
 		EngineHost.Run(1f);
 
 		Assert.Equal(10f, train.transform.position.z, 2);
+		Assert.Equal(10f, train.TrainPart.transform.position.z, 2);
 		GameObject onBoard = GameObject.Find("Player(Clone)");
 		Assert.Same(train.transform, onBoard.transform.parent);
 		Assert.Equal(12f, onBoard.transform.position.z, 2);
