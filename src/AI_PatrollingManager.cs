@@ -38,8 +38,8 @@ public class AI_PatrollingManager : MonoBehaviour {
 			{
 				if(PatrolingLIst[i].GetComponent<AI_PatrollingScript>().mbNearAlert)
 				{
-					// Stops the whole scan at the first nearby guard that is already on alert.
-					return;
+					// A nearby guard already on alert is skipped; the scan goes on.
+					continue;
 				}
 				if(PatrolingLIst[i].GetComponent<AI_PatrollingScript>().mbAlive)
 				{

@@ -172,9 +172,8 @@ public class AI_PatrollingScript : AI_ActionsScript {
 		if(MbAlert)
 		{
 			Quaternion newRotation = Quaternion.LookRotation(T_aiTarget.position - gameObject.transform.position);
-			// Clearing x on the raw quaternion keeps the guard from pitching toward the player's
-			// height.
-			newRotation.x = 0;
+			// Only the yaw is kept, so the guard does not pitch toward the player's height.
+			newRotation = Quaternion.Euler(0, newRotation.eulerAngles.y, 0);
 			transform.rotation = Quaternion.Slerp (gameObject.transform.rotation, newRotation, 25* Time.deltaTime);
 		}
 	}
