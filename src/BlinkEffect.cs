@@ -18,11 +18,13 @@ public class BlinkEffect : MonoBehaviour {
 	public IEnumerator Blink(float delayTime = 0)
 	{
 		_conditionCheck = 0;
-		// Four rounds of dim (0.3) then brighter. Each round adds 5 ms to the shortest wait, so
-		// the flicker slows.
+		minDelay = 0.035f;
+		maxDelay = 0.085f;
+		// Four rounds of dim (0.3) then brighter. Each round adds 5 ms to both waits, so the
+		// flicker slows.
 		while(_conditionCheck < 4)
 		{
-			yield return new WaitForSeconds(Random.Range(minDelay,0.085f));
+			yield return new WaitForSeconds(Random.Range(minDelay,maxDelay));
 			_blinkObj.alpha = alphaVal;
 			alphaVal += 0.7f;
 			if(alphaVal > 1)
