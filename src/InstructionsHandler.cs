@@ -37,6 +37,7 @@ public class InstructionsHandler : MonoBehaviour {
 				obj_BasicIns.SetActive(true);
 				obj_Fade.SetActive(false);
 				text = _Shoot;
+				spr = spr_Shoot;
 			}
 			else if(PageID==2)
 			{
