@@ -181,8 +181,8 @@ public class LevelCompletedAnimationHandler : MonoBehaviour
 		// Accuracy is shown only for modes that report head shots.
 		if (LevelManager.Instance.mLevelState != eLEVEL_GUN_STATE.Assault && LevelManager.Instance.mLevelState != eLEVEL_GUN_STATE.RPG)
 		{
-			iTween.ScaleFrom(txt_AccuracyVal.gameObject, iTween.Hash("scale", Vector3.one * 0.3f, "time", 0.25f, "easetype", iTween.EaseType.easeOutBounce));
-			iTween.ValueTo(txt_AccuracyVal.gameObject, iTween.Hash("from", 0f, "to", 1f, "time", 0.45f, "easetype", iTween.EaseType.easeOutQuad, "onupdate", "FadeAccuracyValue", "onupdatetarget", gameObject));
+			iTween.ScaleFrom(obj_Accuracy.gameObject, iTween.Hash("scale", Vector3.one * 0.3f, "time", 0.25f, "easetype", iTween.EaseType.easeOutBounce));
+			iTween.ValueTo(obj_Accuracy.gameObject, iTween.Hash("from", 0f, "to", 1f, "time", 0.45f, "easetype", iTween.EaseType.easeOutQuad, "onupdate", "FadeAccuracyValue", "onupdatetarget", gameObject));
 			yield return new WaitForSeconds(0.25f);
 			iTween.ValueTo(txt_AccuracyVal.gameObject, iTween.Hash("from", 0, "to", StaticVariables._iAccuracyInLevel, "time", 0.5f, "easetype", iTween.EaseType.easeOutQuad, "onupdate", "TextAccuracyValue", "onupdatetarget", gameObject));
 			yield return new WaitForSeconds(0.15f);

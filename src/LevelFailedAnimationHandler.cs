@@ -133,8 +133,8 @@ public class LevelFailedAnimationHandler : MonoBehaviour
 		iTween.ValueTo (txt_HeadShotsVal.gameObject, iTween.Hash ("from", 0, "to", val, "time", 0.5f, "easetype", iTween.EaseType.linear, "onupdate", "TextHeadShotsValue", "onupdatetarget", gameObject));
 		yield return new WaitForSeconds (0.15f);
 
-		iTween.ScaleFrom (txt_AccuracyVal.gameObject, iTween.Hash ("scale", Vector3.one * 0.3f, "time", 0.35f, "easetype", iTween.EaseType.easeOutBack));
-		iTween.ValueTo (txt_AccuracyVal.gameObject, iTween.Hash ("from", 0f, "to", 1f, "time", 0.45f, "easetype", iTween.EaseType.linear, "onupdate", "FadeAccuracyValue", "onupdatetarget", gameObject));
+		iTween.ScaleFrom (obj_Accuracy.gameObject, iTween.Hash ("scale", Vector3.one * 0.3f, "time", 0.35f, "easetype", iTween.EaseType.easeOutBack));
+		iTween.ValueTo (obj_Accuracy.gameObject, iTween.Hash ("from", 0f, "to", 1f, "time", 0.45f, "easetype", iTween.EaseType.linear, "onupdate", "FadeAccuracyValue", "onupdatetarget", gameObject));
 		yield return new WaitForSeconds (0.25f);
 		iTween.ValueTo (txt_AccuracyVal.gameObject, iTween.Hash ("from", 0, "to", StaticVariables._iAccuracyInLevel, "time", 0.5f, "easetype", iTween.EaseType.linear, "onupdate", "TextAccuracyValue", "onupdatetarget", gameObject));
 		yield return new WaitForSeconds (0.15f);
