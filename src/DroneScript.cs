@@ -263,7 +263,7 @@ public class DroneScript : AI_ActionsScript
 				NewBullet1.GetComponent<AI_bulletScript>().iBulletHitVal = 5;
 				NewBullet2.GetComponent<AI_bulletScript>().iBulletHitVal = 5;
 
-				Efx1 = Instantiate(_bulletShot, GunPoint[0].transform.position, GunPoint[1].transform.rotation);
+				Efx1 = Instantiate(_bulletShot, GunPoint[0].transform.position, GunPoint[0].transform.rotation);
 				Efx2 = Instantiate(_bulletShot, GunPoint[1].transform.position, GunPoint[1].transform.rotation);
 
 				Efx1.GetComponent<ParticleSystem>().Play();
