@@ -8,7 +8,8 @@ public class Ai_HealthBarScaling : MonoBehaviour {
 	void getCamera()
 	{
 		obj_CanvasObj = this.gameObject;
-		obj_Camera = Camera.main.gameObject;	
+		if(Camera.main != null)
+			obj_Camera = Camera.main.gameObject;	
 	}
 	
 	void Update () {
