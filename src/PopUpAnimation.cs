@@ -66,6 +66,7 @@ public class PopUpAnimation : MonoBehaviour
     /// </summary>
     public IEnumerator OnExitAnimation(float delayTime = 0f)
     {
+        yield return new WaitForSeconds(delayTime);
         iTween.MoveTo(obj_Eagle_Left, iTween.Hash("x", 0, "time", 0.15f, "easetype", iTween.EaseType.easeInBack, "islocal", true));
         iTween.MoveTo(obj_Eagle_Right, iTween.Hash("x", 0, "time", 0.15f, "easetype", iTween.EaseType.easeInBack, "islocal", true));
         iTween.ScaleTo(obj_ScalingObj, iTween.Hash("x", 0, "time", 0.15f, "easetype", iTween.EaseType.easeInBack, "islocal", true));
