@@ -360,7 +360,8 @@ public class EnemyTests
 	{
 		AI_RobotScript r = Robot();
 		r.T_aiTarget.position = new Vector3(10, 5, 16);
-		// Arrived at 5, 10 and 15 s, it still fires one pair every 0.3 s, each gone after 1 s.
+		// Its checks at 5, 10 and 15 s each count as an arrival; it still fires one pair every
+		// 0.3 s, each gone after 1 s.
 		EngineHost.Run(16f);
 		Assert.InRange(Bullets().Length, 2, 8);
 		FacesUpright(r, r.T_aiTarget);
