@@ -22,14 +22,15 @@ public class AI_ChopperScripts : AI_ActionsScript {
 	{
 		script_animIkHandler = this.GetComponent<IKHandler> ();
 		mt_playerCharacter = GameObject.Find ("PlayerLookAt").transform; 
-		// Configured in OnEnable, then Start replaces the delay with 1 second, since the int
-		// Random.Range(1, 2) can only return 1.
+		// Configured in OnEnable; Start gives a gunner with no level a delay of 1 second, since
+		// the int Random.Range(1, 2) can only return 1.
 		SetAiConfigurationFunction ();
 	}
 
 	void Start ()
 	{
-		mfShootingDelay = Random.Range (1, 2);
+		if (_mAiLevelState == AI_LevelState.None)
+			mfShootingDelay = Random.Range (1, 2);
 	}
 
 	void SetAiConfigurationFunction ()
