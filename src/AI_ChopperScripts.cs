@@ -107,11 +107,12 @@ public class AI_ChopperScripts : AI_ActionsScript {
 
 	public override void OnUpdateHealthCount ()
 	{
+		// Hits in the 0.2 seconds between death and destruction are ignored.
+		if (mfCurrrentLife <= 0.0f)
+			return;
 		mfCurrrentLife -= StaticVariables.i_Assault_BulletDamage;
 		float	l_TempCal = mfCurrrentLife / mfLifeTIme;
 		ImLifeBar.fillAmount = l_TempCal;
-		// Unlike the soldier, there is no alive flag here, so hits after death can call
-		// DeathAnimation again during the 0.2-second delay before destruction.
 		if (l_TempCal <= 0.0f) {
 			DeathAnimation();
 		} else {
