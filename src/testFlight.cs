@@ -254,10 +254,8 @@ public class testFlight : AI_ActionsScript{
 				if (!ChopperParts [i].GetComponent<Rigidbody> ()) {
 					ChopperParts[i].AddComponent<Rigidbody>();
 				}
-				// Random.Range(1, -1) on ints returns 0 or -1 here, so parts only get impulses in
-				// the negative directions.
-				ChopperParts [i].gameObject.GetComponent<Rigidbody> ().AddForce (Random.Range(1, -1),0  , Random.Range(1, -1), ForceMode.Impulse);
-				ChopperParts [i].gameObject.GetComponent<Rigidbody> ().AddTorque (Random.Range(1, -1),Random.Range(1, -1)  , Random.Range(1, -1), ForceMode.Impulse);
+				ChopperParts [i].gameObject.GetComponent<Rigidbody> ().AddForce (Random.Range(-1f, 1f),0  , Random.Range(-1f, 1f), ForceMode.Impulse);
+				ChopperParts [i].gameObject.GetComponent<Rigidbody> ().AddTorque (Random.Range(-1f, 1f),Random.Range(-1f, 1f)  , Random.Range(-1f, 1f), ForceMode.Impulse);
                   
 			}
 
