@@ -140,7 +140,7 @@ public class LevelCompletedAnimationHandler : MonoBehaviour
 		StartCoroutine(StarAnimation());
 		// Waits about 0.7 s per star so the page only slides after StarAnimation, which takes
 		// roughly 0.35 s per star, has finished; with zero stars the slide follows at once.
-		yield return new WaitForSeconds((float)starCount * 0.7f);
+		yield return new WaitForSeconds(starCount * 0.7f);
 		MoveBaseToNextPage();
 		yield return new WaitForSeconds(0.3f);
 		iTween.ScaleFrom(obj_Time.gameObject, iTween.Hash("scale", Vector3.one * 0.3f, "time", 0.25f, "easetype", iTween.EaseType.easeOutBounce));
@@ -219,22 +219,22 @@ public class LevelCompletedAnimationHandler : MonoBehaviour
 	/// </summary>
 	public void MoveBaseToNextPage()
 	{
-		if ((bool)obj_BaseToMove.GetComponent<iTween>())
+		if (obj_BaseToMove.GetComponent<iTween>())
 		{
-			UnityEngine.Object.Destroy(obj_BaseToMove.GetComponent<iTween>());
+			Destroy(obj_BaseToMove.GetComponent<iTween>());
 		}
-		float num = 0f;
+		float posX = 0f;
 		if (pageNo == 0)
 		{
 			pageNo = 1;
-			num = -532f;
+			posX = -532f;
 		}
 		else
 		{
 			pageNo = 0;
-			num = 0f;
+			posX = 0f;
 		}
-		iTween.MoveTo(obj_BaseToMove.gameObject, iTween.Hash("x", num, "time", 0.5f, "easetype", iTween.EaseType.easeOutSine, "islocal", true));
+		iTween.MoveTo(obj_BaseToMove.gameObject, iTween.Hash("x", posX, "time", 0.5f, "easetype", iTween.EaseType.easeOutSine, "islocal", true));
 	}
 
 	private void FadeBGParentValue(float val)
@@ -282,9 +282,9 @@ public class LevelCompletedAnimationHandler : MonoBehaviour
 	/// </summary>
 	private void TextTimeValue(int val)
 	{
-		int num = Mathf.FloorToInt(val % 60f);
-		int num2 = Mathf.FloorToInt(val / 60f);
-		txt_TimeVal.text = string.Empty + num2 + ":" + num.ToString("00");
+		int secs = Mathf.FloorToInt(val % 60f);
+		int mins = Mathf.FloorToInt(val / 60f);
+		txt_TimeVal.text = string.Empty + mins + ":" + secs.ToString("00");
 	}
 
 	private void FadeHeadShotsValue(float val)
@@ -377,7 +377,7 @@ public class LevelCompletedAnimationHandler : MonoBehaviour
 	/// </summary>
 	private void SetMissionText()
 	{
-		int num = 0;
+		int stars = 0;
 		if (StarRewardsManager.Instance == null)
 		{
 			return;
@@ -385,7 +385,7 @@ public class LevelCompletedAnimationHandler : MonoBehaviour
 		obj_Mission1.transform.GetChild(1).GetComponent<Text>().text = StarRewardsManager.Instance._MissionCompletedStatus[0].str_Mission;
 		if (StarRewardsManager.Instance._MissionCompletedStatus[0].isCompleted)
 		{
-			num++;
+			stars++;
 			obj_Mission1.transform.GetChild(0).GetChild(1).gameObject.SetActive(false);
 			obj_Mission1.transform.GetChild(0).GetChild(0).gameObject.SetActive(true);
 		}
@@ -397,7 +397,7 @@ public class LevelCompletedAnimationHandler : MonoBehaviour
 		obj_Mission2.transform.GetChild(1).GetComponent<Text>().text = StarRewardsManager.Instance._MissionCompletedStatus[1].str_Mission;
 		if (StarRewardsManager.Instance._MissionCompletedStatus[1].isCompleted)
 		{
-			num++;
+			stars++;
 			obj_Mission2.transform.GetChild(0).GetChild(1).gameObject.SetActive(false);
 			obj_Mission2.transform.GetChild(0).GetChild(0).gameObject.SetActive(true);
 		}
@@ -409,7 +409,7 @@ public class LevelCompletedAnimationHandler : MonoBehaviour
 		obj_Mission3.transform.GetChild(1).GetComponent<Text>().text = StarRewardsManager.Instance._MissionCompletedStatus[2].str_Mission;
 		if (StarRewardsManager.Instance._MissionCompletedStatus[2].isCompleted)
 		{
-			num++;
+			stars++;
 			obj_Mission3.transform.GetChild(0).GetChild(1).gameObject.SetActive(false);
 			obj_Mission3.transform.GetChild(0).GetChild(0).gameObject.SetActive(true);
 		}
@@ -418,7 +418,7 @@ public class LevelCompletedAnimationHandler : MonoBehaviour
 			obj_Mission3.transform.GetChild(0).GetChild(1).gameObject.SetActive(true);
 			obj_Mission3.transform.GetChild(0).GetChild(0).gameObject.SetActive(false);
 		}
-		starCount = num;
+		starCount = stars;
 		// Saves only an improved star record, so replaying a level with fewer stars never lowers
 		// it, and a repeated three-star run on an already three-star level does not raise the
 		// achievement counter again.
@@ -445,14 +445,13 @@ public class LevelCompletedAnimationHandler : MonoBehaviour
 	/// </summary>
 	private void UpdateTotalStarCount()
 	{
-		int num = 0;
+		int totalStars = 0;
 		for (int i = 1; i <= StaticVariables.i_TotalLevels; i++)
 		{
-			num += PlayerPrefs.GetInt(StaticVariables.str_LevelStarsData + i);
+			totalStars += PlayerPrefs.GetInt(StaticVariables.str_LevelStarsData + i);
 		}
-		PlayerPrefs.SetInt(StaticVariables.str_TotalStarsData, num);
-		int val = num * 100;
-		ExternalInterfaceHandler.Instance.OnPGSRelatedCalls(eBUTTON_CALL_STATE.SubmitScore, val);
+		PlayerPrefs.SetInt(StaticVariables.str_TotalStarsData, totalStars);
+		ExternalInterfaceHandler.Instance.OnPGSRelatedCalls(eBUTTON_CALL_STATE.SubmitScore, totalStars * 100);
 	}
 
 	/// <summary>
@@ -462,6 +461,6 @@ public class LevelCompletedAnimationHandler : MonoBehaviour
 	public void UpdateRewards()
 	{
 		StaticVariables.iTotalCoins += StaticVariables._iRewardsInLevel;
-		iTween.ValueTo(txt_RewardsVal.gameObject, iTween.Hash("from", StaticVariables._iRewardsInLevel, "to", StaticVariables._iRewardsInLevel * 2, "time", 0.5f, "easetype", iTween.EaseType.easeOutQuad, "onupdate", "TextRewardsValue", "onupdatetarget", base.gameObject));
+		iTween.ValueTo(txt_RewardsVal.gameObject, iTween.Hash("from", StaticVariables._iRewardsInLevel, "to", StaticVariables._iRewardsInLevel * 2, "time", 0.5f, "easetype", iTween.EaseType.easeOutQuad, "onupdate", "TextRewardsValue", "onupdatetarget", gameObject));
 	}
 }
