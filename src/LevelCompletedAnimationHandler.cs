@@ -120,7 +120,7 @@ public class LevelCompletedAnimationHandler : MonoBehaviour
 		particle_MissionEffect.SetActive(true);
 		iTween.ShakePosition(obj_Bg, Vector3.one * 5f, 0.25f);
 		yield return new WaitForSeconds(0.2f);
-		iTween.ValueTo(obj_Completed, iTween.Hash("from", 0f, "to", 1f, "time", 0.5f, "easetype", iTween.EaseType.easeOutQuad, "onupdate", "FadeFailedValue", "onupdatetarget", gameObject));
+		iTween.ValueTo(obj_Completed, iTween.Hash("from", 0f, "to", 1f, "time", 0.5f, "easetype", iTween.EaseType.easeOutQuad, "onupdate", "FadeCompletedValue", "onupdatetarget", gameObject));
 		yield return new WaitForSeconds(0.35f);
 		iTween.ValueTo(obj_Base.gameObject, iTween.Hash("from", 0f, "to", 1f, "time", 0.35f, "easetype", iTween.EaseType.easeOutQuad, "onupdate", "FadeRewardBaseValue", "onupdatetarget", gameObject));
 		yield return new WaitForSeconds(0.25f);
@@ -203,10 +203,10 @@ public class LevelCompletedAnimationHandler : MonoBehaviour
 		iTween.ValueTo(btn_Home.gameObject, iTween.Hash("from", 0f, "to", 1f, "time", 0.2f, "easetype", iTween.EaseType.easeOutQuad, "onupdate", "FadeHomeBtnValue", "onupdatetarget", gameObject));
 		yield return new WaitForSeconds(0.075f);
 		iTween.MoveTo(btn_Next, iTween.Hash("y", posY - 104f, "time", 0.25f, "easetype", iTween.EaseType.easeOutBounce, "islocal", true));
-		iTween.ValueTo(btn_Next.gameObject, iTween.Hash("from", 0f, "to", 1f, "time", 0.2f, "easetype", iTween.EaseType.easeOutQuad, "onupdate", "FadeRetryButtonValue", "onupdatetarget", gameObject));
+		iTween.ValueTo(btn_Next.gameObject, iTween.Hash("from", 0f, "to", 1f, "time", 0.2f, "easetype", iTween.EaseType.easeOutQuad, "onupdate", "FadeNextButtonValue", "onupdatetarget", gameObject));
 		yield return new WaitForSeconds(0.075f);
 		iTween.MoveTo(btn_Retry, iTween.Hash("y", posY - 104f, "time", 0.25f, "easetype", iTween.EaseType.easeOutBounce, "islocal", true));
-		iTween.ValueTo(btn_Retry.gameObject, iTween.Hash("from", 0f, "to", 1f, "time", 0.2f, "easetype", iTween.EaseType.easeOutQuad, "onupdate", "FadeMoreGamesBtnValue", "onupdatetarget", gameObject));
+		iTween.ValueTo(btn_Retry.gameObject, iTween.Hash("from", 0f, "to", 1f, "time", 0.2f, "easetype", iTween.EaseType.easeOutQuad, "onupdate", "FadeRetryButtonValue", "onupdatetarget", gameObject));
 		StaticVariables.mPopUpState = ePOPUP_STATE.LevelComplete;
 		yield return new WaitForSeconds(0.075f);
 		iTween.ScaleTo(btn_DoubleReward.gameObject, iTween.Hash("scale", Vector3.one, "time", 0.2f, "easetype", iTween.EaseType.easeOutBounce));
@@ -247,7 +247,7 @@ public class LevelCompletedAnimationHandler : MonoBehaviour
 		obj_Mission.color = new Color(1f, 1f, 1f, val);
 	}
 
-	private void FadeFailedValue(float val)
+	private void FadeCompletedValue(float val)
 	{
 		obj_Completed.GetComponent<Text>().color = new Color(1f, 1f, 1f, val);
 	}
@@ -322,12 +322,12 @@ public class LevelCompletedAnimationHandler : MonoBehaviour
 		btn_Home.GetComponent<CanvasGroup>().alpha = val;
 	}
 
-	private void FadeRetryButtonValue(float val)
+	private void FadeNextButtonValue(float val)
 	{
 		btn_Next.GetComponent<CanvasGroup>().alpha = val;
 	}
 
-	private void FadeMoreGamesBtnValue(float val)
+	private void FadeRetryButtonValue(float val)
 	{
 		btn_Retry.GetComponent<CanvasGroup>().alpha = val;
 	}
