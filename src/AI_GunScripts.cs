@@ -80,12 +80,12 @@ public class AI_GunScripts : MonoBehaviour {
 				if(GunNo == 1)
 				{
 					gameObject.GetComponentInParent<AI_RobotScript>().leftSideEffect.SetActive(true);
-					goexplossion = Instantiate(_goExlp,GetComponentInParent<AI_RobotScript>().leftSideEffect.gameObject.transform.position, Quaternion.identity) as GameObject;
+					goexplossion = Instantiate(_goExlp,GetComponentInParent<AI_RobotScript>().leftSideEffect.gameObject.transform.position, Quaternion.identity);
 				}
 				else
 				{
 					gameObject.GetComponentInParent<AI_RobotScript>().RightSideEffect.SetActive(true);
-					goexplossion = Instantiate(_goExlp,GetComponentInParent<AI_RobotScript>().RightSideEffect.gameObject.transform.position, Quaternion.identity) as GameObject;
+					goexplossion = Instantiate(_goExlp,GetComponentInParent<AI_RobotScript>().RightSideEffect.gameObject.transform.position, Quaternion.identity);
 				}
             }
 
@@ -108,9 +108,9 @@ public class AI_GunScripts : MonoBehaviour {
 		if(LifeVal <1 )
 		{
 
-			goexplossion = Instantiate(_goParticle,transform.position, Quaternion.identity) as GameObject;
+			goexplossion = Instantiate(_goParticle,transform.position, Quaternion.identity);
 			goexplossion.GetComponent<ParticleSystem>().Play();
-			goexplossion = Instantiate(_goExlp,transform.position, Quaternion.identity) as GameObject;
+			goexplossion = Instantiate(_goExlp,transform.position, Quaternion.identity);
 			Destroy(goexplossion,2.0f);
 			// The gun object lingers half a second, and the parent's health and gun list are
 			// updated at once.

@@ -136,8 +136,8 @@ public class AI_JeepArmy : AI_ActionsScript
 		if(miBulletNo % miShootingFreaquency == 0)
 		{			
 			float Randomhit = Random.Range(-mfGunAccuracy,mfGunAccuracy);
-			NewBullet = Instantiate(_goBulletPrefab,BulletPosition.transform.position,BulletPosition.transform.rotation) as GameObject;
-			GunShotEffect = Instantiate(_bulletShot,BulletPosition.transform.position,BulletPosition.transform.rotation) as GameObject;
+			NewBullet = Instantiate(_goBulletPrefab,BulletPosition.transform.position,BulletPosition.transform.rotation);
+			GunShotEffect = Instantiate(_bulletShot,BulletPosition.transform.position,BulletPosition.transform.rotation);
 			GunShotEffect.GetComponent<ParticleSystem>().Play();
 			Vector3 Getpos = new Vector3(T_aiTarget.position.x + Randomhit,T_aiTarget.position.y + Randomhit,T_aiTarget.position.z + Randomhit);
 			NewBullet.GetComponent<Rigidbody>().AddForce((Getpos - BulletPosition.transform.position).normalized * 0.1f,ForceMode.Impulse);

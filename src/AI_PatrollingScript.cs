@@ -154,10 +154,10 @@ public class AI_PatrollingScript : AI_ActionsScript {
 			if(miBulletNo%miShootingFreaquency == 0)
 			{
 				float Randomhit = Random.Range(-mfGunAccuracy,mfGunAccuracy);
-				bulletShot = Instantiate(_bulletShot,BulletPosition.transform.position,Quaternion.identity) as GameObject;
+				bulletShot = Instantiate(_bulletShot,BulletPosition.transform.position,Quaternion.identity);
 				bulletShot.GetComponent<ParticleSystem>().Play();
 				Destroy(bulletShot,0.2f);
-				NewBullet = Instantiate(_goBulletPrefab,BulletPosition.transform.position,Quaternion.identity) as GameObject;
+				NewBullet = Instantiate(_goBulletPrefab,BulletPosition.transform.position,Quaternion.identity);
 				Vector3 Getpos = new Vector3(T_aiTarget.position.x + Randomhit,T_aiTarget.position.y + Randomhit,T_aiTarget.position.z + Randomhit);
 				// Bullets get half the jeep soldier's impulse and are removed after 2 seconds.
 				NewBullet.GetComponent<Rigidbody>().AddForce((Getpos - BulletPosition.transform.position).normalized * 0.05f,ForceMode.Impulse);

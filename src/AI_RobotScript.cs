@@ -154,7 +154,7 @@ public class AI_RobotScript : AI_ActionsScript {
 				float RandomValue = Random.Range(-1f, 1f);
 				if(GunPointList.Count!=0){
 					NewBullet = Instantiate (_goBulletPrefab, GunPointList[0].transform.position, Quaternion.identity);
-					bulletsparkExf = Instantiate(_bulletSpark,GunPointList[0].transform.position, Quaternion.identity) as GameObject;
+					bulletsparkExf = Instantiate(_bulletSpark,GunPointList[0].transform.position, Quaternion.identity);
 					bulletsparkExf.GetComponent<ParticleSystem>().Play();
 					Destroy(bulletsparkExf, 0.3f);
 					Vector3 goVector3 = new Vector3(T_aiTarget.position.x + RandomValue, T_aiTarget.position.y + RandomValue, T_aiTarget.position.z + RandomValue);
@@ -165,7 +165,7 @@ public class AI_RobotScript : AI_ActionsScript {
 
 				if(GunPointList.Count>1){
 					NewBullet2 = Instantiate (_goBulletPrefab, GunPointList[1].transform.position, Quaternion.identity);
-					bulletsparkExf = Instantiate(_bulletSpark,GunPointList[1].transform.position, Quaternion.identity) as GameObject;
+					bulletsparkExf = Instantiate(_bulletSpark,GunPointList[1].transform.position, Quaternion.identity);
 					bulletsparkExf.GetComponent<ParticleSystem>().Play();
 					Destroy(bulletsparkExf, 0.3f);
 					Vector3 goVector3 = new Vector3(T_aiTarget.position.x + RandomValue, T_aiTarget.position.y + RandomValue, T_aiTarget.position.z + RandomValue);

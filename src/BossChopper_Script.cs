@@ -234,8 +234,8 @@ public class BossChopper_Script: AI_ActionsScript
 			else
 			{miGunNo=UnityEngine.Random.Range(0,2);}
 			float random = UnityEngine.Random.Range(-mfGunAccuracy,mfGunAccuracy);
-			NewBullet =Instantiate(_goBulletPrefab,GunPointList[miGunNo].position, Quaternion.identity)as GameObject;
-			mgobulletshot=Instantiate(_bulletShot,GunPointList[miGunNo].position, Quaternion.identity)as GameObject;
+			NewBullet =Instantiate(_goBulletPrefab,GunPointList[miGunNo].position, Quaternion.identity);
+			mgobulletshot=Instantiate(_bulletShot,GunPointList[miGunNo].position, Quaternion.identity);
 			mgobulletshot.GetComponent<ParticleSystem>().Play();
 			Vector3 randomize = new Vector3(T_aiTarget.position.x+random,	T_aiTarget.position.y+random,	T_aiTarget.position.z+random);
 			NewBullet.GetComponent<Rigidbody>().AddForce((randomize-GunPointList[miGunNo].position).normalized * pmfBulletSpeed);

@@ -85,7 +85,7 @@ public class CoverScript : MonoBehaviour {
 		_fLastHealth = f_CoverCurrentHealth;
 
 		// For example, 25 of 200 health gives 0.125, shown as "12 %" after truncation.
-		f_CoverUIPercentage = (float)f_CoverCurrentHealth / f_CoverMaxHealth;
+		f_CoverUIPercentage = f_CoverCurrentHealth / f_CoverMaxHealth;
 
 		if (f_CoverUIPercentage >= 0.0f)
 			UI_CoverText.text = string.Empty + (int)(f_CoverUIPercentage * 100.0f) + " %";

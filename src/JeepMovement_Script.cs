@@ -154,7 +154,7 @@ public class JeepMovement_Script : MonoBehaviour
 		// A tiny impulse that only wakes the body so gravity takes over.
 		this.gameObject.GetComponent<Rigidbody>().AddForce(Vector3.up * 0.001f, ForceMode.Impulse);
 
-		Expl = (GameObject) (Instantiate(Explosionprfb, this.gameObject.transform.position + new Vector3(0,1,0), Quaternion.identity));
+		Expl = Instantiate(Explosionprfb, this.gameObject.transform.position + new Vector3(0,1,0), Quaternion.identity);
 		Destroy(Expl, 2.0f);
 
 		InGameUIManager.Instance.UpdateScoreForLevel(150);

@@ -107,7 +107,7 @@ public class LevelData : MonoBehaviour {
 		// point are required.
 		if(prefab != null)
 		{
-			obj_player = (GameObject)Instantiate(prefab,levelPtData[0].obj_CharacterCreatePoint.transform.position,Quaternion.identity);
+			obj_player = Instantiate(prefab,levelPtData[0].obj_CharacterCreatePoint.transform.position,Quaternion.identity);
 			obj_player.transform.position = levelPtData[0].obj_CharacterCreatePoint.transform.position;
 			obj_player.transform.rotation = levelPtData[0].obj_CharacterCreatePoint.transform.rotation;
 		}
@@ -237,7 +237,7 @@ public class LevelData : MonoBehaviour {
 				}
 				else if(tempAIPoint.m_AI_Type == e_AI_TYPE.AI_Civilians)
 				{
-					GameObject tempCivilians = (GameObject)Instantiate(LevelManager.Instance.Civilians_AI_Prefab,tempAIPoint.obj_AiCreatePoint.transform.position,Quaternion.identity);
+					GameObject tempCivilians = Instantiate(LevelManager.Instance.Civilians_AI_Prefab,tempAIPoint.obj_AiCreatePoint.transform.position,Quaternion.identity);
                     tempCivilians.name = "CIVILIANS";
                     // The civilian's route is the children of the move-to point, in hierarchy
                     // order.
@@ -260,7 +260,7 @@ public class LevelData : MonoBehaviour {
 		// _StealthAIObjects for the protect-gameplay kill check.
 		foreach(AICreatePoints tempAIPoint in levelPtData[mi_CharacterPoint].obj_enemyPoints)
 		{
-			GameObject tempObj = (GameObject)Instantiate(LevelManager.Instance.StealthAI_Prefab ,tempAIPoint.obj_AiCreatePoint.transform.position, Quaternion.identity);
+			GameObject tempObj = Instantiate(LevelManager.Instance.StealthAI_Prefab ,tempAIPoint.obj_AiCreatePoint.transform.position, Quaternion.identity);
 			LevelManager.Instance._StealthAIObjects.Add(tempObj);
 			tempObj.GetComponent<AI_PatrollingScript>().mtStartPos = tempAIPoint.obj_AiCreatePoint.transform;
 		    tempObj.GetComponent<AI_PatrollingScript>().mtEndPos = tempAIPoint.obj_AiMoveToPoint.transform;

@@ -107,7 +107,7 @@ public class LevelDetails : MonoBehaviour
 			{
 				_iLevelNo = _iLevelNo - 15;
 			}
-			if ((bool)_txtLevelNo)
+			if (_txtLevelNo)
 			{
 				_txtLevelNo.text = _iLevelNo.ToString();
 			}

@@ -94,7 +94,7 @@ public class TrainMovement_Script : MonoBehaviour
 	{
 		if (_Player != null)
 		{
-			GameObject _goPlayer = Instantiate (_Player,_CreatePoint.transform.position,Quaternion.identity) as GameObject;	
+			GameObject _goPlayer = Instantiate (_Player,_CreatePoint.transform.position,Quaternion.identity);	
 			_goPlayer.transform.parent = _ParentPlayer;
 			// Position and rotation are reapplied after parenting so they match the create point
 			// exactly.
