@@ -81,13 +81,13 @@ public class AI_ChopperScripts : AI_ActionsScript {
 	{
 		// Requires a ChopperScript on this object or a parent; calls are ignored while it
 		// disallows shooting.
-		if (!base.gameObject.GetComponentInParent<ChopperScript> ().mbshoot)
+		if (!gameObject.GetComponentInParent<ChopperScript> ().mbshoot)
 			return;
 		
 		miBulletNo++;
 		
 		if (miBulletNo % miShootingFreaquency == 0) {
-			UnityEngine.MonoBehaviour.print ("creating bullet");
+			print ("creating bullet");
 			float _fAccuracy = Random.Range (-mfGunAccuracy, mfGunAccuracy);
 			NewBullet = Instantiate (_goBulletPrefab, BulletPosition.transform.position, BulletPosition.transform.rotation);
 			Vector3 v_targetPosi = new Vector3 (T_aiTarget.position.x + _fAccuracy, T_aiTarget.position.y + _fAccuracy, T_aiTarget.position.z + _fAccuracy);	
@@ -101,7 +101,7 @@ public class AI_ChopperScripts : AI_ActionsScript {
 		base.DeathAnimation ();
 		script_animIkHandler.DeathAnimation ();
 		ImLifeBar.fillAmount = 0.0f;
-		base.gameObject.GetComponentInParent<ChopperScript> ().DeathAnimation ();
+		gameObject.GetComponentInParent<ChopperScript> ().DeathAnimation ();
 		Destroy (this.gameObject,0.2f);
 	}
 
