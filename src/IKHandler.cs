@@ -101,10 +101,10 @@ public class IKHandler : MonoBehaviour
 
 		anim_Character.SetInteger("States", 0);
 		// After 0.1 s the idle state goes on into cover state 2.
-		Invoke("ChangeStateSpeed", 0.1f);
+		Invoke("ChangeStateToCover", 0.1f);
 	}
 
-	private void ChangeStateSpeed()
+	private void ChangeStateToCover()
 	{
 		if (!aiScript.mbalive)
 			return;

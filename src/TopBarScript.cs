@@ -22,16 +22,16 @@ public class TopBarScript : MonoBehaviour
             return;
         }
 
-        int isAchieved = 0;
+        int achievedCount = 0;
         for (int s = 1; s <= 25; s++)
         {
             if (PlayerPrefs.GetInt(StaticVariables.str_AchievementStatus + s) == 1)
             {
-                isAchieved++;
+                achievedCount++;
             }
         }
 
-        if (isAchieved > 0)
+        if (achievedCount > 0)
         {
             obj_HighlightMission.SetActive(true);
         }

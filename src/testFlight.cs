@@ -51,7 +51,6 @@ public class testFlight : AI_ActionsScript{
     public IEnumerator NextPontCheck(float delay=0f)
     {
         yield return new WaitForSeconds(delay);
-        float myTime = Vector3.Distance(transform.position, FLightPath[miNextpoint].transform.position);
         if (mbReached)
         {
             // Advances only after Setfinish flagged arrival, and never past the last path point.
@@ -278,10 +277,10 @@ public class testFlight : AI_ActionsScript{
         // 0.8, 0.6 ... 0 fill.
         mfCurrrentLife -= mfLifeTIme / 5;
         Debug.Log("DEATH:::" + mfCurrrentLife);
-        float YYY = mfCurrrentLife / mfLifeTIme;
-        ImLifeBar.fillAmount = YYY;
+        float fFillValue = mfCurrrentLife / mfLifeTIme;
+        ImLifeBar.fillAmount = fFillValue;
         // The small threshold treats float leftovers near zero as dead.
-        if (YYY < 0.001f)
+        if (fFillValue < 0.001f)
         {
             mbAlive = false;
         }
