@@ -205,8 +205,8 @@ public class AI_PatrollingScript : AI_ActionsScript {
 	public override void DeathAnimation ()
 	{
 		base.DeathAnimation ();
-		int ffVal = 	PlayerPrefs.GetInt("Ach_Kill")+1;
-		PlayerPrefs.SetInt("Ach_Kill",ffVal );
+		int tempKills = 	PlayerPrefs.GetInt("Ach_Kill")+1;
+		PlayerPrefs.SetInt("Ach_Kill",tempKills );
 
 
 		if(AchievmentsHandler.Instance)

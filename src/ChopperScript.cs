@@ -184,8 +184,8 @@ public class ChopperScript: AI_ActionsScript
 			
 			Destroy(gameObject,3f);
 			// Counts kills in PlayerPrefs toward the chopper achievement.
-			int temp=PlayerPrefs.GetInt("Ach_Chopper")+1;
-			PlayerPrefs.SetInt("Ach_Chopper",temp);
+			int tempKills=PlayerPrefs.GetInt("Ach_Chopper")+1;
+			PlayerPrefs.SetInt("Ach_Chopper",tempKills);
 			if(AchievmentsHandler.Instance){
 				AchievmentsHandler.Instance.CheckForAchievements();
 			}

@@ -167,11 +167,7 @@ public class DroneScript : AI_ActionsScript
 	/// </summary>
 	private Vector3 LiearMove(Vector3 pStartpos, Vector3 pEndpos, float pTime)
 	{
-		Vector3 temp;
-
-		temp = pStartpos + (pEndpos - pStartpos) * pTime;
-
-		return temp;
+		return pStartpos + (pEndpos - pStartpos) * pTime;
 	}
 
 	private void FloatingDrone()
@@ -253,7 +249,7 @@ public class DroneScript : AI_ActionsScript
 			// modulo.
 			if (miBulletNo % miShootingFreaquency == 0)
 			{
-				float a = UnityEngine.Random.Range(-mfGunAccuracy, mfGunAccuracy);
+				float _fAccuracy = UnityEngine.Random.Range(-mfGunAccuracy, mfGunAccuracy);
 
 				//Instantiate Bullet and Shoot it towards the player with offset
 				// Instantiate bullet at gun tip.
@@ -271,7 +267,7 @@ public class DroneScript : AI_ActionsScript
 
 				// The same random offset is added to all three axes, so misses fall along the
 				// diagonal through the target.
-				Vector3 tDirVector = new Vector3(T_aiTarget.position.x + a, T_aiTarget.position.y + a, T_aiTarget.position.z + a);
+				Vector3 tDirVector = new Vector3(T_aiTarget.position.x + _fAccuracy, T_aiTarget.position.y + _fAccuracy, T_aiTarget.position.z + _fAccuracy);
 
 				NewBullet1.GetComponent<Rigidbody>().AddForce(
 					(tDirVector - GunPoint[0].transform.position).normalized * pmfBulletSpeed);
@@ -418,11 +414,11 @@ public class DroneScript : AI_ActionsScript
 	{
 		mfCurrrentLife -= StaticVariables.i_Assault_BulletDamage;
 		// Fraction of full health for the bar; 0 or below means dead.
-		float temp = mfCurrrentLife / mfLifeTIme;
+		float fFillValue = mfCurrrentLife / mfLifeTIme;
 
-		ImLifeBar.fillAmount = temp;
+		ImLifeBar.fillAmount = fFillValue;
 
-		if (temp <= 0.0f)
+		if (fFillValue <= 0.0f)
 		{
 			DeathAnimation();
 		}
